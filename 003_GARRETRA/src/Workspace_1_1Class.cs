@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+namespace GARRETRA
+{
+	/// <summary>
+	/// The same workspace members with the same DispIds, plus session control through
+	/// ISessionControl.
+	/// </summary>
+	[Guid("CF7BC7E6-C7E8-11D5-87E3-00C04F38F9F6")]
+	[TypeLibType(((short)2))]
+	[ClassInterface(((short)0))]
+	[ComImport()]
+	public class Workspace_1_1Class : IWorkspace, Workspace_1_1, SASIOMCommon.ISessionControl
+	{
+		// Methods
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1610743811)]
+		public virtual extern void Close();
+		
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1610743819)]
+		[return: MarshalAs(UnmanagedType.IUnknown)]
+		public virtual extern object GetApplication([In(), MarshalAs(UnmanagedType.BStr)] string Application);
+		
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1610743820)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		public virtual extern IWorkspace GetNewWorkspace();
+		
+		[DispId(1610743821)]
+		[TypeLibFunc(64)]
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void lc0001([In()] ref Array InBuffer, out Array OutBuffer, out bool Mode);
+
+		/// <summary>
+		/// Kill has no DispId attribute, unlike the other members, so it is reached through the
+		/// interface vtable only; ExtremeKillTimer is passed through as an int.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[TypeLibFunc(64)]
+		public virtual extern void Kill([In()] int ExtremeKillTimer);
+	}
+}
