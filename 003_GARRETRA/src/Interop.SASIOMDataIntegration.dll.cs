@@ -227,6 +227,8 @@ namespace GARRETRA {
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispIdAttribute(((int)(1610743813)))]
         void GetStandardProperties(out System.Array PropertyNames, out System.Array PropertyValues);
+        
+        int Filesize { get; }
     }
     
     /// <summary>

@@ -46,5 +46,16 @@ namespace GARRETRA
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743818)]
 		public virtual extern void DeleteDefinition([In(), MarshalAs(UnmanagedType.BStr)] string Name);
+
+		// Properties
+		public virtual extern string Repository
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[param: In(), MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
 	}
 }

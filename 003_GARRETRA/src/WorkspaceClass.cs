@@ -40,5 +40,41 @@ namespace GARRETRA
 		[TypeLibFunc(64)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void lc0001([In()] ref Array InBuffer, out Array OutBuffer, out bool Mode);
+
+		// Properties
+		public virtual extern DataService DataService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern FileService FileService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern IUtilities Utilities
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern LanguageService LanguageService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern string UniqueIdentifier
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
 	}
 }

@@ -41,5 +41,41 @@ namespace GARRETRA
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[TypeLibFunc(64)]
 		public virtual extern void Kill([In()] int ExtremeKillTimer);
+
+		// Properties
+		public virtual extern DataService DataService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern FileService FileService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern IUtilities Utilities
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern LanguageService LanguageService
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		public virtual extern string UniqueIdentifier
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
 	}
 }
