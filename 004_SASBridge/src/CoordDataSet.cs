@@ -42,10 +42,10 @@ namespace SASBridge
 			try{ this.DSname = DSname; }
 			catch{ Error = true; return;}
 			this.Append = Append;
-            IMxDocument pMxDoc = (IMxDocument)Application.Document;
-			// The selected table-of-contents item is cast to a feature layer; this cast throws
-			// when the item is not one.
-			featlayer = (IFeatureLayer)pMxDoc.SelectedItem;
+			// The selected table-of-contents item, of ArcMap's or ArcGlobe's document, is cast to a
+			// feature layer; this cast throws when the item is not one.
+			featlayer = (IFeatureLayer)(Application.Document is IMxDocument pMxDoc ? pMxDoc.SelectedItem
+				: ((ESRI.ArcGIS.ArcGlobe.IGMxDocument)Application.Document).SelectedItem);
 			Error = false;
 			if(!ExportAll(ref SASServer, ref Application)){Error = true;}
 		}

@@ -504,9 +504,7 @@ namespace SASBridge
                         out linetype, out lastlines);
                         lastsasind=lastlines.Length;
                        asize = lastlines.GetUpperBound(0);
-                       // The loop stops before the upper bound, so the last line of each batch is
-                       // not written.
-                       for(i = 0; i < asize; i++) OutStream.WriteLine((string) lastlines.GetValue(i));
+                       for(i = 0; i <= asize; i++) OutStream.WriteLine((string) lastlines.GetValue(i));
                   }  while (lastsasind == 1000); // Filled buffer, read get next 1000 lines
             }
 	        catch(Exception e) {errormsg = e.Message;} // failed in the logwrite
