@@ -6,7 +6,6 @@ using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.GeoDatabaseUI;
 using ESRI.ArcGIS;
 using ESRI.ArcGIS.esriSystem;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
-using stdole;
 using System.Windows.Forms;
 
 using ESRI.ArcGIS;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ArcMapUI;
-using ESRI.ArcGIS.Editor;
 using ESRI.ArcGIS.ArcGlobe;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.SystemUI;
@@ -83,6 +81,22 @@ namespace SelreTo
 				// Name of the extension
 				return "GARRETRA Data Exporter Extension for ArcGIS 9.2";
 			}
+		}
+
+		/// <summary>
+		/// Takes the application from the host and hooks its document's new, open and
+		/// maps-changed events.
+		/// </summary>
+		public void Startup(ref object initializationData)
+		{
+			m_App = (IApplication)initializationData;
+			m_MxDoc = (MxDocument)m_App.Document;
+			NewDocEvtDel = new IDocumentEvents_NewDocumentEventHandler(OnNewDoc);
+			m_MxDoc.NewDocument += NewDocEvtDel;
+			OpenDocEvtDel = new IDocumentEvents_OpenDocumentEventHandler(OnOpenDoc);
+			m_MxDoc.OpenDocument += OpenDocEvtDel;
+			MapsChangedEvtDel = new IDocumentEvents_MapsChangedEventHandler(OnMapsChanged);
+			m_MxDoc.MapsChanged += MapsChangedEvtDel;
 		}
 
 		public void Shutdown()

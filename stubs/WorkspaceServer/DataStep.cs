@@ -229,7 +229,15 @@ namespace WorkspaceServer
 				sets.Add(DataSetFile.Read(file));
 			}
 			foreach (Variable v in sets.SelectMany(s => s.Variables))
-				if (result.IndexOf(v.Name) < 0) result.Variables.Add(v);
+			{
+				int index = result.IndexOf(v.Name);
+				if (index < 0) result.Variables.Add(v);
+				else if (result.Variables[index].IsCharacter != v.IsCharacter)
+				{
+					Error("Variable " + v.Name + " has been defined as both character and numeric.");
+					return;
+				}
+			}
 			if (merge)
 				for (int i = 0; i < sets.Max(s => s.Observations.Count); i++)
 					result.Observations.Add(Observation(result, sets, i));
