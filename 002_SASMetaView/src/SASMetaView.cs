@@ -161,7 +161,7 @@ namespace SASMetaView
 				m_pGxCatalog = m_pGxApp.Catalog;
 				//Cast to GxSelection so it can be used
 				GxSelectionEvents = (GxSelection) m_pGxCatalog.Selection;
-				IGxView_Refresh();
+				((IGxView) this).Refresh();
 			}
 			catch (Exception exc)
 			{

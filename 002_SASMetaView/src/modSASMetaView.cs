@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Scripting;
+using ESRI.ArcGIS.Catalog;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataSourcesOleDB;
@@ -133,6 +134,63 @@ namespace SASMetaView
             //return
             return functionReturnValue;
         }
+        /// <summary>
+        /// Writes the metadata page of a SAS table to SBFESASMetadata.htm in the TEMP folder and
+        /// shows it in the form: the table, the Data Source of its connection, and a row for each
+        /// column with its name, label, type and length. The connection is the .odc file named
+        /// after the table's parent in strODCPath; anything but a SAS IOM provider connection
+        /// raises an error.
+        /// </summary>
+        public static void SASMetadata(ref IGxObject pGxObj, ref string strODCPath, ref frmHtmlView pHTMLForm)
+        {
+            string ODCFile = strODCPath + @"\" + pGxObj.Parent.Name;
+            string ConnString = ReadODC(ref ODCFile);
+            if (Strings.InStr(1, ConnString, "SAS.IOMProvider", CompareMethod.Text) == 0)
+            {
+                string Source = "SASMetaView";
+                string Description = ODCFile + " is not a SAS IOM provider connection.";
+                SetError(ref Source, ref Description);
+            }
+
+            //Data Source of the connection string
+            string DataSource = "";
+            int x = Strings.InStr(1, ConnString, "Data Source=", CompareMethod.Text);
+            if (x > 0)
+                DataSource = Strings.Split(Strings.Mid(ConnString, x + 12), ";")[0];
+
+            //Set temp file name and location for the page
+            object tempVarName = "Temp";
+            string TempFile = GetEnvironmentVar(ref tempVarName) + @"\SBFESASMetadata.htm";
+
+            //Create File and open it
+            FileSystemObject fso = new FileSystemObject();
+            TextStream txtFile = (TextStream) fso.CreateTextFile(TempFile, true, false);
+
+            txtFile.WriteLine("<html>");
+            txtFile.WriteLine("<body>");
+            txtFile.WriteLine("<p><b>SAS Table: " + System.Net.WebUtility.HtmlEncode(pGxObj.Name) + "</b></p>");
+            txtFile.WriteLine("<p>Data Source: " + System.Net.WebUtility.HtmlEncode(DataSource) + "</p>");
+            txtFile.WriteLine("<table border='1'>");
+            txtFile.WriteLine("<tr><th>Column</th><th>Label</th><th>Type</th><th>Length</th></tr>");
+
+            //One row for each column of the table
+            IFields pFields = ((ITable) ((IGxDataset) pGxObj).Dataset).Fields;
+            for (int i = 0; i < pFields.FieldCount; i++)
+            {
+                IField pField = pFields.get_Field(i);
+                string FieldType = pField.Type == esriFieldType.esriFieldTypeString ? "Character" : "Numeric";
+                txtFile.WriteLine("<tr><td>" + System.Net.WebUtility.HtmlEncode(pField.Name) + "</td><td>" + System.Net.WebUtility.HtmlEncode(pField.AliasName)
+                    + "</td><td>" + FieldType + "</td><td>" + pField.Length + "</td></tr>");
+            }
+
+            txtFile.WriteLine("</table>");
+            txtFile.WriteLine("</body>");
+            txtFile.WriteLine("</html>");
+            txtFile.Close();
+
+            pHTMLForm.WebBrowser.Navigate(TempFile);
+        }
+
         public static void SetError(ref string Source, ref string Description)
         {
             //raise error

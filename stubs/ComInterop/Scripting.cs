@@ -10,7 +10,7 @@ namespace Scripting
 		public TextStream CreateTextFile(string FileName, bool Overwrite, bool Unicode)
 		{
 			FileStream file = new FileStream(FileName, Overwrite ? FileMode.Create : FileMode.CreateNew);
-			return new TextStream(new StreamWriter(file, Unicode ? Encoding.Unicode : Encoding.Default));
+			return new TextStream(new StreamWriter(file, Unicode ? Encoding.Unicode : new UTF8Encoding(false)));
 		}
 	}
 
