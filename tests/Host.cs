@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Framework;
@@ -65,12 +64,10 @@ static class Host
 		};
 	}
 
+	/// <summary>The host as MapHost opens it, with the item selected.</summary>
 	public static IApplication App(object selected, bool globe = false)
 	{
-		DocumentBase doc = globe ? (DocumentBase)new ESRI.ArcGIS.ArcGlobe.GMxDocumentClass() : new MxDocumentClass();
-		doc.SelectedItem = selected;
-		doc.SelectedLayer = selected as ILayer;
-		return new ApplicationClass(globe ? "ArcGlobe" : "ArcMap", doc);
+		return MapHost.Program.Open(selected, globe);
 	}
 
 	/// <summary>A local session; with windows the host code is WIN and the data source _LOCAL_.</summary>
