@@ -23,10 +23,12 @@ static class Ui
 	{
 		Queue<Answer> pending = new Queue<Answer>(answers);
 		DateTime deadline = DateTime.Now.AddSeconds(20);
+		List<Form> seen = new List<Form>();
 		using (Timer timer = new Timer { Interval = 50 })
 		{
 			timer.Tick += (s, e) =>
 			{
+				seen.AddRange(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(seen).ToList());
 				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
 				if (top != null && DateTime.Now > deadline)
 				{ Console.Error.WriteLine("deadline " + top.GetType().Name + " " + top.Text); top.Hide(); }
@@ -39,6 +41,9 @@ static class Ui
 			timer.Start();
 			start();
 		}
+		// Disposed here, newest first: Mono's finalizer would otherwise dispose them after GDI+ has shut down.
+		seen.Reverse();
+		seen.ForEach(f => f.Dispose());
 		Assert.Empty(pending);
 	}
 

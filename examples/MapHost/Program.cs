@@ -12,6 +12,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using ESRI.ArcGIS.ArcGlobe;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
@@ -40,7 +41,12 @@ namespace MapHost
 				foreach (string oid in args[select + 1].Split(','))
 					layer.Selection.IDs.Add(int.Parse(oid));
 			ICommand command = Command(Open(item, globe));
+			List<Form> shown = new List<Form>();
+			Application.Idle += (s, e) => shown.AddRange(Application.OpenForms.Cast<Form>().Except(shown).ToList());
 			if (command.Enabled) command.OnClick();
+			// Disposed newest first: at exit Mono would finalize them in any order, and an owned one then fails.
+			shown.Reverse();
+			shown.ForEach(f => f.Dispose());
 		}
 
 		/// <summary>The layer or table the files make.</summary>
