@@ -41,7 +41,7 @@ static class Ui
 			timer.Start();
 			start();
 		}
-		// Disposed here, newest first: Mono's finalizer would otherwise dispose them after GDI+ has shut down.
+		// Disposed newest first: at exit Mono would finalize them in any order, and an owned one then fails.
 		seen.Reverse();
 		seen.ForEach(f => f.Dispose());
 		Assert.Empty(pending);
