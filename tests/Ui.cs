@@ -24,6 +24,7 @@ static class Ui
 		Queue<Answer> pending = new Queue<Answer>(answers);
 		DateTime deadline = DateTime.Now.AddSeconds(20);
 		List<Form> seen = new List<Form>();
+		Exception failure = null;
 		using (Timer timer = new Timer { Interval = 50 })
 		{
 			timer.Tick += (s, e) =>
@@ -36,7 +37,12 @@ static class Ui
 				deadline = DateTime.Now.AddSeconds(20);
 				Answer answer = pending.Dequeue();
 				// Posted, so that the timer ticks again while the answer opens a modal window.
-				top.BeginInvoke((Action)(() => answer.Act(top)));
+				// A failed assertion is kept and thrown after the run; the window it leaves is hidden.
+				top.BeginInvoke((Action)(() =>
+				{
+					try { answer.Act(top); }
+					catch (Exception x) { failure = failure ?? x; top.Hide(); }
+				}));
 			};
 			timer.Start();
 			start();
@@ -44,6 +50,7 @@ static class Ui
 		// Disposed newest first: at exit Mono would finalize them in any order, and an owned one then fails.
 		seen.Reverse();
 		seen.ForEach(f => f.Dispose());
+		if (failure != null) throw failure;
 		Assert.Empty(pending);
 	}
 
