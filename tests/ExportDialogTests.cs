@@ -239,7 +239,11 @@ public class ExportDialogTests : IDisposable
 		Click(Table(esriFieldTypeString, "old"), false, Ok("t"), Message("Export Complete."));
 		Click(Table(esriFieldTypeString, "new"), false, Ok("t"), On<ExportForms.ExistsDialog>(d => Ui.Click(d, "Append")), Message("Export Complete."));
 		Assert.Equal(new object[] { "old", "new" }, Host.Column(Read("t"), "NAME"));
-		Click(Table(esriFieldTypeString, "other"), false, Ok("t"), On<ExportForms.ExistsDialog>(d => Ui.Click(d, "Cancel")), On<ExportForms.ExportDialog>(f => Ui.Click(f, "Cancel")));
+		Click(Table(esriFieldTypeString, "other"), false, Ok("t"), On<ExportForms.ExistsDialog>(d => Ui.Click(d, "Cancel")), On<ExportForms.ExportDialog>(f =>
+		{
+			Assert.True(f.Enabled);
+			Ui.Click(f, "Cancel");
+		}));
 		Assert.Equal(new object[] { "old", "new" }, Host.Column(Read("t"), "NAME"));
 		Click(Table(esriFieldTypeString, "last"), false, Ok("t"), On<ExportForms.ExistsDialog>(d => Ui.Click(d, "Replace")), Message("Export Complete."));
 		Assert.Equal(new object[] { "last" }, Host.Column(Read("t"), "NAME"));
@@ -292,12 +296,13 @@ public class ExportDialogTests : IDisposable
 				shown = v.richTextBox.Text;
 				Ui.Click(v, "Close");
 			}),
-			On<ExportForms.ExportDialog>(f =>
+			Ok("u", f =>
 			{
-				Assert.Equal("Attribute export failed: Data step error.", f.Status.Text);
-				Ui.Click(f, "Cancel");
-			}));
+				Assert.Equal("Attribute export failed: Data step error.", ((ExportForms.ExportDialog)f).Status.Text);
+				Assert.True(f.Enabled);
+			}), Message("Export Complete."));
 		Assert.Contains("ERROR: Variable NAME has been defined as both character and numeric.", shown);
+		Assert.Equal(new object[] { 1.0 }, Host.Column(Read("u"), "NAME"));
 	}
 
 	[Fact]

@@ -175,22 +175,22 @@ namespace ExportForms
 		{
 			bReplace = true;
 			bCancel  = false;
-			// Hide rather than Close keeps the form and its flags readable by the caller after
-			// ShowDialog returns.
-			this.Hide();
+			// Setting DialogResult rather than closing ends the modal run and keeps the form and its
+			// flags readable by the caller after ShowDialog returns.
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void Append_Click(object sender, System.EventArgs e)
 		{
 			bAppend = true;
 			bCancel = false;
-			this.Hide();
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
 			bCancel = true;
-			this.Hide();
+			this.DialogResult = DialogResult.Cancel;
 		}
 
 	}

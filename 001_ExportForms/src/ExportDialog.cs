@@ -686,6 +686,7 @@ namespace ExportForms
             // data set exists, and the user chooses append, overwrite or cancel.
             SASfileref = SASFileService.AssignFileref("SASTemp", "", SASDSOut, "", ref FullName);
             SASfileinfo = (IFileInfo)SASFileService.UseFileref("SASTemp");
+            bAppend = false;
             try
             {
                if ( SASfileinfo.Filesize != 0 )

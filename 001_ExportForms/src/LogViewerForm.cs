@@ -80,7 +80,7 @@ namespace ExportForms
 
 		private void CloseButton_Click(object sender, System.EventArgs e)
 		{
-			this.Hide();
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }
