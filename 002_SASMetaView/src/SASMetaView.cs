@@ -91,7 +91,6 @@ namespace SASMetaView
 		private void GxSelectionevents_OnSelectionChanged(IGxSelection Selection, ref object initiator)
 		{
 			string IDLinkX = null;
-			// Any exception is discarded, so a failure leaves the previous page showing.
 			try
 			{
 				// Category must equal "SAS Table" exactly, case included.
@@ -105,6 +104,7 @@ namespace SASMetaView
 			}
 			catch (Exception exc)
 			{
+				MessageBox.Show(exc.Message);
 			}
 		}
 
@@ -242,7 +242,8 @@ namespace SASMetaView
 
 		void IGxView.Deactivate()
 		{
-
+			// Unhooks the selection that Activate hooked; the next Activate hooks it again.
+			GxSelectionEvents = null;
 		}
 
 		void IGxView.Refresh()

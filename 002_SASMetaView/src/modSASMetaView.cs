@@ -59,7 +59,7 @@ namespace SASMetaView
             OFSTRUCT strOpenFile = new OFSTRUCT();
 
             //Open the file (0x4000 parameter tells it to determine existance)
-            functionReturnValue = checked((short)OpenFile(ref FileName, ref strOpenFile, 0x4000));
+            functionReturnValue = unchecked((short)OpenFile(ref FileName, ref strOpenFile, 0x4000));
 
             //If the file does not exist, return -100
             if (strOpenFile.nErrCode == 2)
@@ -71,9 +71,11 @@ namespace SASMetaView
                 
         public static string GetTempName(ref string Path, ref string Prefix, ref string Suffix)
         {
-            string temp1= default(string), TempName= default(string);
+            // The API writes the name into a MAX_PATH buffer; the unused rest stays NUL and is cut.
+            string temp1= new string('\0', 260), TempName= default(string);
 
             int functionReturnValue = GetTempFileName(ref Path, ref Prefix, 0, ref temp1);
+            temp1 = temp1.TrimEnd('\0');
 
             // Keeps everything up to and including the last dot and appends Suffix, so
             // "C:\Tmp\abc1.tmp" with Suffix "htm" becomes "C:\Tmp\abc1.htm".
@@ -124,8 +126,8 @@ namespace SASMetaView
 
 
             //Write end of HTML information
-            txtFile.WriteLine("</html>");
             txtFile.WriteLine("</body>");
+            txtFile.WriteLine("</html>");
 
             //Close File
             txtFile.Close();
@@ -232,9 +234,9 @@ namespace SASMetaView
 
             while (!(boolVarFound | (TempVar == "")))
             {
-                // Compares only the first four characters of each NAME=value entry,
-                // case-sensitively, with the upper-cased search text.
-                if (Convert.ToBoolean(Strings.UCase(Convert.ToString(Operators.CompareObjectEqual(Strings.Left(TempVar, 4), strSearch, false)))))
+                // Compares the name before the '=' of each NAME=value entry, case-sensitively,
+                // with the upper-cased search text.
+                if (Convert.ToBoolean(Strings.UCase(Convert.ToString(Operators.CompareObjectEqual(Strings.Left(TempVar, Strings.InStr(1, TempVar, "=", CompareMethod.Binary) - 1), strSearch, false)))))
                     boolVarFound = true;
                 else
                 {
