@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ESRI.ArcGIS.Carto;
@@ -40,6 +41,8 @@ public class ServerTests
 		Assert.Equal("SAS Port missing from connection string.", start("SAS Port", null));
 		Assert.Equal("User ID missing from connection string.", start("User ID", null));
 		Assert.Equal("SAS Protocol must be ProtocolCom or ProtocolBridge.", start("SAS Protocol", "5"));
+		Assert.Equal("SAS Port must be a number.", start("SAS Port", "x"));
+		Assert.Equal("started", start("SAS Port", "40000"));
 		Assert.Equal("Could not start SAS on LOCALHOST", start("SAS Machine DNS Name", "elsewhere.invalid"));
 		Assert.Equal("8591", new Server().ConnectionProperty(string.Join(";", keys), "SAS Port"));
 		Assert.Equal("", new Server().ConnectionProperty(string.Join(";", keys), "Nothing"));
@@ -74,6 +77,8 @@ public class ServerTests
 		Assert.Equal("HOST1", connection.Machine);
 		connection.ConnString = "Provider=SAS.IOMProvider.1;";
 		Assert.Equal("HOST1", connection.Machine);
+		connection.ConnString = "Provider=SAS.IOMProvider.1;Data Source=host2";
+		Assert.Equal("HOST2", connection.Machine);
 	}
 }
 
@@ -89,13 +94,32 @@ public class DataSetNameTests
 		Assert.Equal(".a is an invalid data set name.", Assert.Throws<Exception>(() => ds.DSname = ".a").Message);
 		Assert.Equal("libraryss is an invalid library name.  It must be less than 8 characters long.", Assert.Throws<Exception>(() => ds.DSname = "libraryss.a").Message);
 		Assert.Equal("Libref, nolib has not been assigned.", Assert.Throws<Exception>(() => ds.DSname = "nolib.a").Message);
+		Assert.Equal("cities is an invalid data set name.", Assert.Throws<Exception>(() => ds.DSname = "cities").Message);
 		ds.DSname = "Work.cities";
 		Assert.Equal("Work.cities", ds.DSname);
 	}
 }
 
-public class ExportTests
+/// <summary>Exports run where a comma is the decimal separator, as on many users' machines.</summary>
+public class ExportTests : IDisposable
 {
+	private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+	public ExportTests()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+	}
+
+	public void Dispose()
+	{
+		CultureInfo.CurrentCulture = culture;
+	}
+
+	private static GeographicCoordinateSystemClass Wgs84()
+	{
+		return new GeographicCoordinateSystemClass { Name = "GCS_WGS_1984", CoordinateUnit = new UnitClass { Name = "Degree" } };
+	}
+
 	private static FeatureLayerClass Layer(esriGeometryType shape, ISpatialReference reference)
 	{
 		FeatureClassClass fc = Host.Features(shape, reference, Host.Field("NAME", esriFieldTypeString, 20));
@@ -124,7 +148,7 @@ public class ExportTests
 		WorkspaceServer.DataSetFile data = Host.Read(server, "WORK", "fields");
 		Assert.Equal(new[] { "AREA", "A_B", "A_FIELD_NAME_THAT_RUNS_PAST_THIR", "COUNT", "NAME", "NOTE", "OBJECTID", "POP", "RATIO", "WHEN" }, data.Variables.Select(v => v.Name).OrderBy(n => n, StringComparer.Ordinal));
 		Func<string, object[]> column = name => Host.Column(data, name);
-		Assert.StartsWith("say 'hi'", (string)column("NAME")[0]);
+		Assert.Equal("say 'hi', bye", column("NAME")[0]);
 		Assert.Equal("two lines", column("NAME")[1]);
 		Assert.Equal(new object[] { 1.0, 2.0 }, column("OBJECTID"));
 		Assert.Equal(new object[] { 3.0, 4.0 }, column("COUNT"));
@@ -159,7 +183,9 @@ public class ExportTests
 	public void CoordinatesOfPointsAndPolygonPartsWithTheirMeta()
 	{
 		Server server = Host.Start();
-		FeatureLayerClass points = Layer(esriGeometryType.esriGeometryPoint, new GeographicCoordinateSystemClass { Name = "GCS_WGS_1984", CoordinateUnit = new UnitClass { Name = "Degree" } });
+		IApplication multipoints = Host.App(Layer(esriGeometryType.esriGeometryMultipoint, Host.Utm()));
+		Assert.Equal("Layer geometry type must be either Point, PolyLine, or Polygon.", new CoordDataSet(ref server, ref multipoints, "work.multi_XY", false).ErrorMsg);
+		FeatureLayerClass points = Layer(esriGeometryType.esriGeometryPoint, Wgs84());
 		Host.Add(points.Features, new PointClass(10.5, -3), "p");
 		IApplication app = Host.App(points);
 		Assert.False(new CoordDataSet(ref server, ref app, "work.pts_XY", false).Error);
@@ -211,6 +237,11 @@ public class ExportTests
 		Assert.Equal(new object[] { 5.0, 7.0, 6.0, 8.0 }, Host.Column(merged, "Band_2"));
 		Assert.Equal(new object[] { "NAD_1983_UTM_Zone_17N", "GCS_North_American_1983", "Meter", 2.0, 2.0, 10.0, 10.0, 0.0, 20.0, 20.0, 0.0 },
 			Host.Read(server, "WORK", "all_meta").Observations.Single());
+		IApplication geographic = Host.App(Host.Raster(Wgs84(), new double?[,] { { 0.5 } }));
+		string geo = "work.geo";
+		Assert.False(new RasterDataSet(ref server, ref geographic, ref geo, 0, false).Error);
+		Assert.Equal(new object[] { 0.5 }, Host.Column(Host.Read(server, "WORK", "geo"), "Band_1"));
+		Assert.Equal(new object[] { "Unknown", "GCS_WGS_1984", "Degree" }, Host.Read(server, "WORK", "geo_meta").Observations.Single().Take(3));
 	}
 
 	[Fact]
@@ -233,6 +264,7 @@ public class ExportTests
 		Assert.False(new AttribDataSet(ref server, "work.t", false, ref table).Error);
 		Assert.False(new AttribDataSet(ref server, "work.t", true, ref selected, ref table).Error);
 		Assert.False(new CoordDataSet(ref server, ref app, "work.c", false, ref featureLayer).Error);
+		Assert.True(new CoordDataSet(ref server, ref app, "work.none", false).Error);
 		Assert.False(new RasterDataSet(ref server, ref app, ref rasterName, 0, false, ref raster).Error);
 
 		Assert.Equal(new object[] { "old", "new", "new" }, Host.Column(Host.Read(server, "WORK", "t"), "NAME"));

@@ -5,6 +5,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security.Permissions;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.ArcMapUI;
@@ -455,7 +456,7 @@ namespace SASBridge
             sLog = Environment.GetEnvironmentVariable("Temp") + "\\AttribDataSet.log";
 
             //initialize the SAS code
-            SetupCode(ref SASServer, WIN, sFile, ref sb, ref sw, ref fs, ref SASFileService, ref SASTextStream);
+            if (!SetupCode(ref SASServer, WIN, sFile, ref sb, ref sw, ref fs, ref SASFileService, ref SASTextStream)) return false;
 
             // Capacity is only an initial size hint. The builder is reused and cleared for every
             // row.
@@ -490,16 +491,16 @@ namespace SASBridge
 
                         format = (SASFormats)etr.Current;
 
-                        // Only character fields are passed through ValueToString, which removes
-                        // quotes and semicolons. Other types are written using their plain
-                        // ToString form.
+                        // Only character fields are passed through ValueToString, which quotes
+                        // them and removes their quotes and semicolons. Numbers are written in the
+                        // invariant form, so a decimal comma never splits them; dates as they print.
                         if (format.Type == 1)
                         {
                             o = row.get_Value(format.Fieldnum);
                             Value = ValueToString(ref o);
                         }
                         else
-                            Value = row.get_Value(format.Fieldnum).ToString();
+                            Value = Convert.ToString(row.get_Value(format.Fieldnum), format.Type == 0 ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
 
                         // Each value goes on its own line. This matches the "/" after every
                         // variable in the input statement. With three fields, a row is written as
@@ -511,6 +512,7 @@ namespace SASBridge
                 catch (Exception ex)
                 {
                     ErrorMsg = ex.Message;
+                    if (WIN) sw.Close(); else { SASTextStream.Close(); SASFileService.DeassignFileref("SASTemp"); }
                     return false;
                 }
 
@@ -524,6 +526,7 @@ namespace SASBridge
                 catch (Exception ex)
                 {
                     ErrorMsg = ex.Message;
+                    if (WIN) sw.Close(); else { SASTextStream.Close(); SASFileService.DeassignFileref("SASTemp"); }
                     return false;
                 }
 
@@ -563,7 +566,7 @@ namespace SASBridge
             sLog = Environment.GetEnvironmentVariable("Temp") + "\\AttribDataSet.log";
 
             //initialize the SAS code
-            SetupCode(ref SASServer, WIN, sFile, ref sb, ref sw, ref fs, ref SASFileService, ref SASTextStream);
+            if (!SetupCode(ref SASServer, WIN, sFile, ref sb, ref sw, ref fs, ref SASFileService, ref SASTextStream)) return false;
 
             sb = new System.Text.StringBuilder(formats.Count);
 
@@ -586,7 +589,7 @@ namespace SASBridge
                             Value = ValueToString(ref o);
                         }
                         else
-                            Value = feature.get_Value(format.Fieldnum).ToString();
+                            Value = Convert.ToString(feature.get_Value(format.Fieldnum), format.Type == 0 ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
 
                         AppendValue(Value, formats.Count, n, ref sb, WIN);
                     }
@@ -594,6 +597,7 @@ namespace SASBridge
                 catch (Exception ex)
                 {
                     ErrorMsg = ex.Message;
+                    if (WIN) sw.Close(); else { SASTextStream.Close(); SASFileService.DeassignFileref("SASTemp"); }
                     return false;
                 }
 
@@ -605,6 +609,7 @@ namespace SASBridge
                 catch (Exception ex)
                 {
                     ErrorMsg = ex.Message;
+                    if (WIN) sw.Close(); else { SASTextStream.Close(); SASFileService.DeassignFileref("SASTemp"); }
                     return false;
                 }
 
@@ -801,9 +806,9 @@ namespace SASBridge
         }
 
         /// <summary>
-        /// A null value becomes an empty string. A double quote would break dsd quoting, and a
-        /// semicolon inside data lines would end the data early, so they become a single quote and
-        /// a comma.
+        /// A null value becomes an empty string; any other value is quoted, so the dsd input keeps
+        /// a comma inside it. A double quote would break dsd quoting, and a semicolon inside data
+        /// lines would end the data early, so they become a single quote and a comma.
         /// </summary>
         private string ValueToString(ref object Value)
         {
@@ -819,6 +824,7 @@ namespace SASBridge
                 //watch out for dquotes or semicolons
                 if (x.IndexOf("\"") >= 0) x = x.Replace("\"", "'");
                 if (x.IndexOf(";") >= 0) x = x.Replace(";", ",");
+                x = "\"" + x + "\"";
 
             }
 

@@ -6,6 +6,7 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Framework;
 using GARRETRA;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -78,8 +79,9 @@ namespace SASBridge
 		public bool ExportAll(ref Server SASServer, ref IApplication Application)
 		{
 			// A null filter returns every feature in the class; the false argument asks for a
-			// non-recycling cursor.
-			featcur = featlayer.FeatureClass.Search(null, false);
+			// non-recycling cursor. With no layer the export fails with a message.
+			try { featcur = featlayer.FeatureClass.Search(null, false); }
+			catch (Exception e) { ErrorMsg = "Coordinate export failed. " + e.Message; return false; }
 			if (!Export(ref SASServer, ref Application)){return false;}
 			return true;
 		}
@@ -112,7 +114,7 @@ namespace SASBridge
 			Error = false;
 			FileService sasfserv = null;
 			TextStream sasts = null;
-			Fileref metaRef;
+			Fileref metaRef = null;
 
 			// Are we doing this locally on a PC?
 			FileStream fileStreamObj = null;
@@ -198,6 +200,7 @@ namespace SASBridge
 				{
 					ErrorMsg = "Layer geometry type must be either Point, PolyLine, or Polygon.";
 					Error = true;
+					if (local) streamWriter.Close(); else { sasts.Close(); sasfserv.DeassignFileref("SASTemp"); }
 					return false;
 				}
 
@@ -345,10 +348,11 @@ namespace SASBridge
 					{
 						pnt = (IPoint)feat.Shape;
 						// A point whose X or Y cannot be read is still written, with 0,0
-						// coordinates, so each feature keeps a row.
+						// coordinates, so each feature keeps a row. Coordinates are written in the
+						// invariant form, so a decimal comma never splits them.
 						try
 						{
-							coord = feat.OID + "," + pnt.X + "," + pnt.Y;
+							coord = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", feat.OID, pnt.X, pnt.Y);
 						}
 						catch
 						{
@@ -372,7 +376,7 @@ namespace SASBridge
 							{
 								// Segment is 1-based, one per part of the line or polygon, so rows
 								// can be regrouped into parts after loading.
-								coord = feat.OID + "," + (indFeat + 1) + "," + pcol.get_Point(indPnt).X + "," + pcol.get_Point(indPnt).Y;
+								coord = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", feat.OID, indFeat + 1, pcol.get_Point(indPnt).X, pcol.get_Point(indPnt).Y);
 
 								// The builder is reset at the start of every part, so each write
 								// holds only the points of the current part.
@@ -446,6 +450,9 @@ namespace SASBridge
 			{
 				ErrorMsg = "Coordinate export failed. " + e.Message;
 				Error = true;
+				if (streamWriter != null) streamWriter.Close();
+				if (sasts != null) sasts.Close();
+				if (metaRef != null) sasfserv.DeassignFileref("SASTemp");
 				return false;
 			}
 

@@ -34,9 +34,9 @@ namespace SASBridge
 			set
 			{
 				// Validation runs before the assignment, so a rejected name never replaces the
-				// stored one; callers see errormsg as the exception text.
+				// stored one; errormsg and the exception text are the reason it failed.
 				try{ValidDataset(value);}
-				catch{throw new Exception(errormsg);}
+				catch(Exception e){errormsg = e.Message; throw new Exception(errormsg);}
 				dsname=value;
 			}
 		}
@@ -99,7 +99,8 @@ namespace SASBridge
 			}
 			
 			dot = dsname.IndexOf(".");
-			if (dot == 0)
+			// A name needs a libref before its dot, so one without a dot is rejected too.
+			if (dot <= 0)
 			{
 				errormsg = dsname + " is an invalid data set name.";
 				throw new Exception(errormsg);
@@ -155,7 +156,7 @@ namespace SASBridge
 		private bool IsValid(string File)
 		{
 			GARRETRA.FileService fs = null;
-			GARRETRA.Fileref FileTag;
+			GARRETRA.Fileref FileTag = null;
 			GARRETRA.TextStream saveOutput=null;
 			File = System.Environment.GetEnvironmentVariable("TEMP") + "\\" + File;
 			string innerXml = null;
@@ -168,8 +169,9 @@ namespace SASBridge
 			}
 			catch(Exception e)
 			{
+				if (FileTag != null) fs.DeassignFileref("outFile");
 				// The session's error arrives as XML inside the exception message; the first
-				// SASMessage element's text is reported.
+				// SASMessage element's text is reported, else the message itself.
 				System.Xml.XmlTextReader xmlre = new System.Xml.XmlTextReader(e.Message,System.Xml.XmlNodeType.Element,null);
 				xmlre.XmlResolver = null;
 				while(xmlre.Read())
@@ -180,6 +182,8 @@ namespace SASBridge
 						throw new Exception(errormsg);
 					}
 				}
+				errormsg = "Export failed:" + e.Message;
+				throw new Exception(errormsg);
 			}
 			saveOutput.Close();
 			// Releasing "outFile" lets the next validation assign the same fileref name again.

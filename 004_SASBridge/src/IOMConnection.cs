@@ -23,7 +23,8 @@ namespace SASBridge
 
         /// <summary>
         /// Reads the text between the first "=" after "Data Source" and the next ";", in upper
-        /// case. For example "...;Data Source=host1;..." gives "HOST1". This is compared with
+        /// case, or up to the end when it is the last entry. For example "...;Data Source=host1;..."
+        /// gives "HOST1". This is compared with
         /// "_LOCAL_" to pick the local write path.
         /// </summary>
         public String Machine
@@ -37,7 +38,7 @@ namespace SASBridge
                 {
                     machine = connstring.Substring(pos);
                     pos = machine.IndexOf("=") + 1;
-                    int len = machine.IndexOf(";") - pos;
+                    int len = (machine.IndexOf(";") < 0 ? machine.Length : machine.IndexOf(";")) - pos;
                     machine = machine.ToUpper().Substring(pos, len);
                 }
 

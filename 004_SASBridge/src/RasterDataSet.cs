@@ -6,6 +6,7 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.DataSourcesRaster;
 using System.IO ;
+using System.Globalization;
 using System.Text;
 using System.Runtime.InteropServices;
 
@@ -28,7 +29,7 @@ namespace SASBridge
         private string[] InvalidChar = new string[]{"~","`","!","@","#","$","%","^",
                                                         "&","*","(",")","+","=","_",
                                                          "-","{","[","}","]",":",";",
-                                                         "'","<",",", ">",".","?","/","|"};
+                                                         "'","<",",", ">",".","?","/","|"," "};
         //Supported Raster Image Formats
         private System.Collections.ArrayList formats = new System.Collections.ArrayList();
         /// <summary>
@@ -228,6 +229,7 @@ namespace SASBridge
 
                     rasterBandPtr = rasterBandColPtr.Item(band);
                     DataStepID = rasterBandPtr.Bandname;
+                    foreach (string s in InvalidChar) DataStepID = DataStepID.Replace(s, "_");
                     rasterPropsPtr = (IRasterProps)rasterBandPtr;
                     raster_extent = rasterPropsPtr.Extent;
                     cellSizePtr = rasterPropsPtr.MeanCellSize();
@@ -236,13 +238,19 @@ namespace SASBridge
                     blockSizePtr.SetCoords(rasterPropsPtr.Width, rasterPropsPtr.Height);
                     geoRaster = rasterlayer.Raster;
                     mySpatialRef = rasterPropsPtr.SpatialReference;
-                    // A spatial reference named anything other than Unknown is cast to a projected
-                    // system. A geographic-only reference would make this cast throw.
+                    // A spatial reference named Unknown gives Unknown throughout, a geographic one
+                    // its name and unit with an Unknown projection; any other is a projected system.
                     if (mySpatialRef.Name.ToUpper().Equals("UNKNOWN"))
                     {
                         ProjName = "Unknown";
                         GeoName = "Unknown";
                         Unit = "Unknown";
+                    }
+                    else if (mySpatialRef is IGeographicCoordinateSystem)
+                    {
+                        ProjName = "Unknown";
+                        GeoName = mySpatialRef.Name;
+                        Unit = ((IGeographicCoordinateSystem)mySpatialRef).CoordinateUnit.Name;
                     }
                     else
                     {
@@ -286,11 +294,11 @@ namespace SASBridge
                         str = str + "label LowerRightY='Lower Right y-coordinate';\n";
                         str = str + "input ProjCSName $ GeoCSName $ Units $ nRows nCols XCellSize YCellSize UpperLeftX UpperLeftY LowerRightX LowerRightY;\n";
                         str = str + "datalines;\n";
-                        // Values are separated by commas for the dsd infile. A comma inside a
-                        // coordinate system name would shift the fields that follow it.
-                        str = str + ProjName + "," + GeoName + "," + Unit + "," + rasterPropsPtr.Height + "," + rasterPropsPtr.Width + ","
-                            + cellSizePtr.X + "," + cellSizePtr.Y + "," + raster_extent.UpperLeft.X + "," + raster_extent.UpperLeft.Y
-                            + "," + raster_extent.LowerRight.X + "," + raster_extent.LowerRight.Y + "\n";
+                        // Values are separated by commas for the dsd infile, numbers in the invariant
+                        // form. A comma inside a coordinate system name would shift the fields that follow it.
+                        str = str + string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}\n", ProjName, GeoName, Unit, rasterPropsPtr.Height, rasterPropsPtr.Width,
+                            cellSizePtr.X, cellSizePtr.Y, raster_extent.UpperLeft.X, raster_extent.UpperLeft.Y,
+                            raster_extent.LowerRight.X, raster_extent.LowerRight.Y);
                         str = str + ";run;\n";
                         if (Win)
                         {
@@ -327,8 +335,7 @@ namespace SASBridge
                     outstr = outstr + " Band" + (band + 1);
                     str = "data Band" + (band + 1) + ";\n";
                     str = str + "infile datalines dsd;\n";
-                    // The input variable is named after the band name as it stands. Nothing here
-                    // applies InvalidChar to it.
+                    // The input variable is named after the band name, with InvalidChar replaced.
                     str = str + "input " + DataStepID +  ";\n" ; 
                     str = str + "datalines;";
                     if (Win)
@@ -348,7 +355,7 @@ namespace SASBridge
                             pixelVal = pixelBlockPtr.GetVal(0, j, k);
                             try
                             {
-                                pixelstr = pixelVal.ToString();
+                                pixelstr = Convert.ToString(pixelVal, CultureInfo.InvariantCulture);
                                 int index = pixelstr.IndexOf("\"");
                                 // Double quotes are replaced with single quotes only when the
                                 // quote is not the first character, because an index of 0 fails
@@ -441,6 +448,9 @@ namespace SASBridge
             catch (Exception e)
             {
                 ErrorMsg = e.Message;
+                if (FileWriter != null) FileWriter.Close();
+                if (textStream != null) textStream.Close();
+                if (fileref != null) fileserv.DeassignFileref("SASTemp");
                 return false;
             }              
             // Error can also be set by the execute step while no exception is raised.

@@ -198,9 +198,14 @@ namespace SASBridge
                 }
          
 
-                // Convert.ToInt16 throws on a missing or non-numeric port value or one above
-                // 32767. That exception is not caught here.
-                SD.Port = Convert.ToInt16(ConnectionProperty(Conn, "SAS Port"));
+                // A missing or non-numeric port value is refused with a message.
+                try { SD.Port = Convert.ToInt32(ConnectionProperty(Conn, "SAS Port")); }
+                catch
+                {
+                    errormsg = "SAS Port must be a number.";
+                    error = true;
+                    return false;
+                }
                 SD.MachineDNSName = ConnectionProperty(Conn, "SAS Machine DNS Name");
 
                 User = ConnectionProperty(Conn, "User ID");
@@ -319,6 +324,7 @@ namespace SASBridge
            catch(Exception e)
            {
                errormsg = e.Message;
+               conn.Close();
                return "";
            }
            try
@@ -345,6 +351,8 @@ namespace SASBridge
                         catch(Exception e)
                         {   // Failure will occur if there is no macro value to accompany.
                             errormsg = e.Message;
+                            rdr.Close();
+                            conn.Close();
                             return "";
                         }
                     }
@@ -353,6 +361,8 @@ namespace SASBridge
         catch (Exception e)
         {
             errormsg = e.Message;
+            rdr.Close();
+            conn.Close();
             return "";
         }
            rdr.Close();
@@ -453,6 +463,8 @@ namespace SASBridge
             catch(Exception e)
             {
                 errormsg = e.Message;
+                textStream.Close();
+                fileserv.DeassignFileref("outFile");
                 return false;
             }
             textStream.Close(); // close textstream object
