@@ -161,6 +161,7 @@ namespace ExportForms
                 }
                 if (pKey == null)
                     pKey = Registry.CurrentUser.CreateSubKey(basekey + "\\" + value);
+                pKey.Close();
             }
         }
 
@@ -195,6 +196,8 @@ namespace ExportForms
                     pKey.SetValue("Dataset", ds);
                     pKey.Close();
                 }
+                else
+                    pKey.Close();
                 return ds;
             }
             set
@@ -204,6 +207,7 @@ namespace ExportForms
                 {
                     pKey = Registry.CurrentUser.OpenSubKey(basekey + "\\" + DefaultServer, true);
                     pKey.SetValue("Dataset", value);
+                    pKey.Close();
                 }
                 catch
                 {
@@ -610,7 +614,7 @@ namespace ExportForms
         /// <summary>
         /// Validates the output path, asks whether to append when the target already exists, then
         /// runs the raster, vector or table export. The data set is reached through the libref
-        /// SASTemp, which is assigned to the output folder.
+        /// SASTemp, which is assigned to the output folder for the export and released after it.
         /// </summary>
         private void OKbutton_Click(object sender, System.EventArgs e)
         {
@@ -805,6 +809,8 @@ namespace ExportForms
                         catch (System.Exception ex)
                         {
                           myexcept = ex;
+                          SetError(ex.Message, OutputFile);
+                          return;
                         }
 
                        if ( SASCoordds.Error)
@@ -885,6 +891,8 @@ namespace ExportForms
                         catch (System.Exception ex)
                         {
                           myexcept = ex;
+                          SetError(ex.Message, OutputFile);
+                          return;
                         }
 
                        if ( SASCoordds.Error)
@@ -898,6 +906,8 @@ namespace ExportForms
                 Cursor.Current = Cursors.Default;
                 Cursor.Show();
             }
+            // The export has run, so the output folder's libref is released.
+            SASws.DataService.DeassignLibref("SASTemp");
         }
         
       
@@ -921,16 +931,18 @@ namespace ExportForms
                 if ( result == DialogResult.Yes)
                 {
                      LogViewerForm LogViewer = new LogViewerForm();
+                     FileStream fs = null;
                     try
                     {
                         string SASLogPath = SASServer.Log;
-                        FileStream fs = new FileStream(SASLogPath, FileMode.Open, FileAccess.Read);
+                        fs = new FileStream(SASLogPath, FileMode.Open, FileAccess.Read);
                         LogViewer.richTextBox.LoadFile(fs, RichTextBoxStreamType.PlainText);
                         LogViewer.ShowDialog();
                         fs.Close();
                     }
                     catch (Exception exc)
                     {
+                         if (fs != null) fs.Close();
                          MessageBox.Show("Error retrieving the SAS log, " + exc.Message);
                     }
                 } 
@@ -1008,6 +1020,8 @@ namespace ExportForms
                 Status.Text = SASServer.ErrorMsg;
                 OKbutton.Enabled = false;
                 OutputFile.Text = "";
+                // No connection is active now, so picking the same one again retries it.
+                ConnNum = 0;
             }
             else
             {
