@@ -17,7 +17,7 @@ namespace SelreTo
 	/// Command that exports the selected layer to a GARRETRA data set.
 	/// </summary>
 	[Guid("1B51E654-F5A0-42ef-85D7-E35E66296E5B"),
-    ProgId("SelreTo.SelreToExtension"),
+    ProgId("SelreTo.SelreTo"),
     ClassInterface(ClassInterfaceType.None)]
 	public class SelreTo : ICommand
 	{
@@ -79,7 +79,7 @@ namespace SelreTo
 
         public bool Checked
         {
-            get { return true; }
+            get { return false; }
         }
 
         public bool Enabled
@@ -149,6 +149,7 @@ namespace SelreTo
                 {
                     RasterDialog r = new RasterDialog(ref pApp);
                     r.ShowDialog();
+                    r.Dispose();
                 }
                 else
                 {
@@ -157,6 +158,7 @@ namespace SelreTo
                     // so an uninitialized dialog is not shown.
                     if (ad.Initialized)
                         ad.ShowDialog();
+                    ad.Dispose();
                 }
  
             }
@@ -168,11 +170,14 @@ namespace SelreTo
                 {
                     RasterDialog r = new RasterDialog(ref pApp);
                     r.ShowDialog();
+                    r.Dispose();
                 }
                 else
                 {
                     AttributeDialog ad = new AttributeDialog(ref pApp);
-                    ad.ShowDialog();
+                    if (ad.Initialized)
+                        ad.ShowDialog();
+                    ad.Dispose();
                 }
             }
             
