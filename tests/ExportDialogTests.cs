@@ -302,6 +302,7 @@ public class ExportDialogTests : IDisposable
 				Assert.True(f.Enabled);
 			}), Message("Export Complete."));
 		Assert.Contains("ERROR: Variable NAME has been defined as both character and numeric.", shown);
+		Assert.Equal(new object[] { "text" }, Host.Column(Read("t"), "NAME"));
 		Assert.Equal(new object[] { 1.0 }, Host.Column(Read("u"), "NAME"));
 	}
 

@@ -646,15 +646,15 @@ namespace SASBridge
                     sw = new StreamWriter(fs, Encoding.Default);
                     if (Append)
                     {
-                        // When appending, the existing dataset is copied to tempds first, because
-                        // the data step below replaces DSname. RunCode then puts the two back
-                        // together.
+                        // When appending, the existing dataset is copied to tempds first and the
+                        // data step below writes newds. RunCode then puts the two together under
+                        // DSname, so a failed append leaves DSname as it was.
                         sw.WriteLine("data tempds; " + "set " + DSname + ";run;");
                     }
                     // validvarname=any lets variable names that are not standard SAS names be
                     // accepted. It is only written on the local path.
                     sw.WriteLine("options validvarname=any;");
-                    sw.WriteLine("data " + DSname + "(encoding=any);");
+                    sw.WriteLine("data " + (Append ? "newds" : DSname) + "(encoding=any);");
                     // dsd lets commas and quoted strings separate values. This is why
                     // ValueToString turns double quotes into single quotes.
                     sw.WriteLine("infile datalines dsd;");
@@ -678,7 +678,7 @@ namespace SASBridge
                     {
                         SASTextStream.Write("data tempds; " + "set " + DSname + ";run;");
                     }
-                    SASTextStream.Write("data " + DSname + ";");
+                    SASTextStream.Write("data " + (Append ? "newds" : DSname) + ";");
                     SASTextStream.Write("infile datalines dsd;");
                 }
                 catch (Exception ex)
@@ -764,7 +764,7 @@ namespace SASBridge
                     {
                         // tempds comes first, so the old rows stay ahead of the new ones in the
                         // combined dataset.
-                        sw.WriteLine("data " + DSname + "; set tempds " + DSname + " ;run;");
+                        sw.WriteLine("data " + DSname + "; set tempds newds ;run;");
                     }
                     sw.Close();
                     fs.Close();
@@ -774,7 +774,7 @@ namespace SASBridge
                     SASTextStream.Write(";run;");
                     if (Append)
                     {
-                        SASTextStream.Write("data " + DSname + "; set tempds " + DSname + " ;run;");
+                        SASTextStream.Write("data " + DSname + "; set tempds newds ;run;");
                     }
                     SASTextStream.Close();
                     SASFileService.DeassignFileref("SASTemp ");

@@ -316,14 +316,14 @@ namespace SASBridge
 				
 				// create SAS dataset
 				if (featlayer.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
-					coord = "data " +  DSname + ";\ninfile datalines dsd;\ninput ObjectID X Y;\ndatalines;";
+					coord = "data " +  (Append ? "newds" : DSname) + ";\ninfile datalines dsd;\ninput ObjectID X Y;\ndatalines;";
 				else
-					coord = "data " +  DSname + ";\ninfile datalines dsd;\ninput ObjectID Segment X Y;\ndatalines;";
+					coord = "data " +  (Append ? "newds" : DSname) + ";\ninfile datalines dsd;\ninput ObjectID Segment X Y;\ndatalines;";
 
 				if(local)
 				{
-					// With Append, the existing rows are copied to WORK.tempds before the data
-					// step below replaces DSname; they are joined back in after the datalines.
+					// With Append, the existing rows are copied to WORK.tempds and the data step
+					// below writes WORK.newds; the two are joined into DSname after the datalines.
 					if(Append)
 						streamWriter.WriteLine("data tempds; set " + DSname + ";run;");
 
@@ -406,7 +406,7 @@ namespace SASBridge
 
 					// Combine the previous rows with the new ones in the main data set
 					if(Append)
-						streamWriter.WriteLine("data " + DSname + "; set tempds " + DSname + " ;run;");
+						streamWriter.WriteLine("data " + DSname + "; set tempds newds ;run;");
 
 					streamWriter.Close();	// File is created and what we just wrote is flushed
 					fileStreamObj.Close();
@@ -417,7 +417,7 @@ namespace SASBridge
 
 					// Combine the previous rows with the new ones in the main data set
 					if(Append)
-						sasts.Write("data " + DSname + "; set tempds " + DSname + " ;run;");
+						sasts.Write("data " + DSname + "; set tempds newds ;run;");
 
 					sasts.Close();	// File is created and what we just wrote is flushed
 					// The name here has a trailing space, unlike the "SASTemp" assigned above.

@@ -394,15 +394,15 @@ namespace SASBridge
 
                 if (Append)
                 {
-                    // Append mode saves the existing dataset as tempds before it is overwritten by
-                    // the merge.
+                    // Append mode saves the existing dataset as tempds; the merge then writes newds,
+                    // so a failed append leaves DSname as it was.
                     if (Win) FileWriter.WriteLine("data tempds; set " + DSname + ";run;");
                     else
                         textStream.Write("data tempds; set " + DSname + ";run;");
                 }
 
                 // create output dataset 
-                str = str + "data " + DSname + ";\n";
+                str = str + "data " + (Append ? "newds" : DSname) + ";\n";
                 // The merge has no BY statement, so bands are combined row by row in the order
                 // they were written.
                 str = str + "merge " + outstr + "\n";
@@ -412,7 +412,7 @@ namespace SASBridge
                 {
                     FileWriter.WriteLine(str);
                     // The old rows from tempds come first, followed by the newly merged rows.
-                    if (Append) FileWriter.WriteLine("data " + DSname + "; set tempds " + DSname + " ;run;");
+                    if (Append) FileWriter.WriteLine("data " + DSname + "; set tempds newds ;run;");
                     // The file must be closed before SAS runs it, so that all buffered text is on
                     // disk.
                     FileWriter.Close();
@@ -421,7 +421,7 @@ namespace SASBridge
                 else
                 {
                     textStream.Write(str);
-                    if (Append) textStream.Write("data " + DSname + "; set tempds " + DSname + " ;run;");
+                    if (Append) textStream.Write("data " + DSname + "; set tempds newds ;run;");
                     textStream.Close();
                     // The fileref name passed here carries a trailing space, unlike the name that
                     // was assigned.
