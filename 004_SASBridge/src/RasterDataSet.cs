@@ -295,8 +295,8 @@ namespace SASBridge
                         str = str + "input ProjCSName $ GeoCSName $ Units $ nRows nCols XCellSize YCellSize UpperLeftX UpperLeftY LowerRightX LowerRightY;\n";
                         str = str + "datalines;\n";
                         // Values are separated by commas for the dsd infile, numbers in the invariant
-                        // form. A comma inside a coordinate system name would shift the fields that follow it.
-                        str = str + string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}\n", ProjName, GeoName, Unit, rasterPropsPtr.Height, rasterPropsPtr.Width,
+                        // form; the names are quoted, so a comma inside one stays in it.
+                        str = str + string.Format(CultureInfo.InvariantCulture, "\"{0}\",\"{1}\",\"{2}\",{3},{4},{5},{6},{7},{8},{9},{10}\n", ProjName, GeoName, Unit, rasterPropsPtr.Height, rasterPropsPtr.Width,
                             cellSizePtr.X, cellSizePtr.Y, raster_extent.UpperLeft.X, raster_extent.UpperLeft.Y,
                             raster_extent.LowerRight.X, raster_extent.LowerRight.Y);
                         str = str + ";run;\n";
