@@ -10,17 +10,17 @@ namespace GARRETRA {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("CBFB3DC1-4BAA-11D1-9AC7-00C04FB94656")]
-    [TypeLibTypeAttribute(((short)(4304)))]
+    [TypeLibTypeAttribute(4304)]
     public interface IDataSet {
         
         /// <summary>
         /// InternalCall means the runtime supplies the body by forwarding to the COM object. There
-        /// is no managed implementation to edit. TypeLibFunc 64 hides the member from type-library
+        /// is no managed implementation to edit. TypeLibFunc FHidden hides the member from type-library
         /// browsers without changing how it is called.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743826)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743826)]
         void Close();
         
         /// <summary>
@@ -28,8 +28,8 @@ namespace GARRETRA {
         /// they need instead of assuming the two are equal.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743838)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743838)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void GetRecordCounts(out int LogicalRecordCount, out int PhysicalRecordCount);
         
         /// <summary>
@@ -37,8 +37,8 @@ namespace GARRETRA {
         /// ReadRecords or AddRecords. BindKey is the value that ProjectColumns returned.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743839)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743839)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void LockRecord([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues);
         
         /// <summary>
@@ -47,8 +47,8 @@ namespace GARRETRA {
         /// their length.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743840)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743840)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void GetColumnDefs([InAttribute()] ref System.Array FieldInclusionMask, out int NumberColumns, out System.Array ColumnNames, out System.Array ColumnTypes, out System.Array ColumnLengths, out System.Array ColumnLabels, out System.Array FormatNames, out System.Array FormatWidths, out System.Array FormatDecimals, out System.Array FormatLengths, out System.Array InformatNames, out System.Array InformatWidths, out System.Array InformatDecimals, out System.Array SortedBy);
         
         /// <summary>
@@ -57,8 +57,8 @@ namespace GARRETRA {
         /// before any of them.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743841)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743841)]
         void ProjectColumns([InAttribute()] int NumberColumns, [InAttribute()] ref System.Array ProjectedColumns, [InAttribute()] ref System.Array OverrideFormatNames, [InAttribute()] ref System.Array OverrideFormatWidths, [InAttribute()] ref System.Array OverrideFormatDecimals, [InAttribute()] ref System.Array OverrideInformatNames, [InAttribute()] ref System.Array OverrideInformatWidths, [InAttribute()] ref System.Array OverrideInformatDecimals, out int BindKey, out int Status);
         
         /// <summary>
@@ -67,8 +67,8 @@ namespace GARRETRA {
         /// so callers must check it.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743842)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743842)]
         void ReadRecords([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
         
         /// <summary>
@@ -77,8 +77,8 @@ namespace GARRETRA {
         /// character comes first.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743843)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743843)]
         void AddRecords([InAttribute()] int BindKey, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array CharacterValues, out System.Array Bookmarks, out int Status);
         
         /// <summary>
@@ -86,8 +86,8 @@ namespace GARRETRA {
         /// whole, and RecordStatus holds one entry for each bookmark.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743844)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743844)]
         void UpdateRecords([InAttribute()] ref System.Array Bookmarks, [InAttribute()] int BindKey, [InAttribute()] ref System.Array ChangedNumericValues, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array ChangedCharacterValues, [InAttribute()] ref System.Array CharacterValues, out int MethodStatus, out System.Array RecordStatus);
         
         /// <summary>
@@ -95,8 +95,8 @@ namespace GARRETRA {
         /// outside the short range cannot be passed.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743845)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743845)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void AlterColumnDef([InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string NewColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColLabel, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string FormatName, [InAttribute()] short FormatWidth, [InAttribute()] short FormatDecimal, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string InformatName, [InAttribute()] short InformatWidth, [InAttribute()] short InformatDecimal);
         
         /// <summary>
@@ -104,16 +104,16 @@ namespace GARRETRA {
         /// successful delete shows up only in RecordStatus.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743846)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743846)]
         void DeleteRecords([InAttribute()] ref System.Array Bookmarks, out int Status, out System.Array RecordStatus);
         
         /// <summary>
         /// Mode is passed through as a raw int, and no values for it are defined here.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743847)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743847)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void ChangeMode([InAttribute()] int Mode);
     }
     #pragma warning disable 1591
@@ -126,7 +126,7 @@ namespace GARRETRA {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("8E6F3C30-5768-11D4-87B7-00C04F422C57")]
-    [TypeLibTypeAttribute(((short)(4304)))]
+    [TypeLibTypeAttribute(4304)]
     public interface IDataSet_1_1 : GARRETRA.IDataSet {
         
         /// <summary>
@@ -134,58 +134,58 @@ namespace GARRETRA {
         /// interface reach the same member.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743826)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743826)]
         new void Close();
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743838)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743838)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void GetRecordCounts(out int LogicalRecordCount, out int PhysicalRecordCount);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743839)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743839)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void LockRecord([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743840)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743840)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void GetColumnDefs([InAttribute()] ref System.Array FieldInclusionMask, out int NumberColumns, out System.Array ColumnNames, out System.Array ColumnTypes, out System.Array ColumnLengths, out System.Array ColumnLabels, out System.Array FormatNames, out System.Array FormatWidths, out System.Array FormatDecimals, out System.Array FormatLengths, out System.Array InformatNames, out System.Array InformatWidths, out System.Array InformatDecimals, out System.Array SortedBy);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743841)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743841)]
         new void ProjectColumns([InAttribute()] int NumberColumns, [InAttribute()] ref System.Array ProjectedColumns, [InAttribute()] ref System.Array OverrideFormatNames, [InAttribute()] ref System.Array OverrideFormatWidths, [InAttribute()] ref System.Array OverrideFormatDecimals, [InAttribute()] ref System.Array OverrideInformatNames, [InAttribute()] ref System.Array OverrideInformatWidths, [InAttribute()] ref System.Array OverrideInformatDecimals, out int BindKey, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743842)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743842)]
         new void ReadRecords([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743843)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743843)]
         new void AddRecords([InAttribute()] int BindKey, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array CharacterValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743844)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743844)]
         new void UpdateRecords([InAttribute()] ref System.Array Bookmarks, [InAttribute()] int BindKey, [InAttribute()] ref System.Array ChangedNumericValues, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array ChangedCharacterValues, [InAttribute()] ref System.Array CharacterValues, out int MethodStatus, out System.Array RecordStatus);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743845)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743845)]
         new void AlterColumnDef([InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string NewColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColLabel, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string FormatName, [InAttribute()] short FormatWidth, [InAttribute()] short FormatDecimal, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string InformatName, [InAttribute()] short InformatWidth, [InAttribute()] short InformatDecimal);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743846)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743846)]
         new void DeleteRecords([InAttribute()] ref System.Array Bookmarks, out int Status, out System.Array RecordStatus);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743847)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743847)]
         new void ChangeMode([InAttribute()] int Mode);
         
         /// <summary>
@@ -193,18 +193,18 @@ namespace GARRETRA {
         /// server's type library. New members may only be appended after the last one.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743851)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743851)]
         void GetRecordCounts_2(out int LogicalRecordCount, out int PhysicalRecordCount);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743852)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743852)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         void ReadRecords_2([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743853)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743853)]
         void AlterColumnDef_2([InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string NewColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColLabel, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string FormatName, [InAttribute()] short FormatWidth, [InAttribute()] short FormatDecimal, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string InformatName, [InAttribute()] short InformatWidth, [InAttribute()] short InformatDecimal);
     }
     
@@ -214,18 +214,18 @@ namespace GARRETRA {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("FF76344F-99D3-11D2-B959-00C04F81BC00")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(4288)]
     public interface IFileInfo {
         
         /// <summary>
         /// The two arrays come back parallel, with PropertyNames[i] naming PropertyValues[i].
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743812)))]
+        [DispIdAttribute(1610743812)]
         void GetInfoProperties(out System.Array PropertyNames, out System.Array PropertyValues);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743813)))]
+        [DispIdAttribute(1610743813)]
         void GetStandardProperties(out System.Array PropertyNames, out System.Array PropertyValues);
         
         int Filesize { get; }
@@ -237,7 +237,7 @@ namespace GARRETRA {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("938F3D68-CE04-40A5-A454-ED61C8663C44")]
-    [TypeLibTypeAttribute(((short)(4304)))]
+    [TypeLibTypeAttribute(4304)]
     public interface IDataSet_1_2 : GARRETRA.IDataSet_1_1 {
         
         /// <summary>
@@ -245,73 +245,73 @@ namespace GARRETRA {
         /// too, or the two layouts drift apart.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743826)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743826)]
         new void Close();
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743838)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743838)]
         new void GetRecordCounts(out int LogicalRecordCount, out int PhysicalRecordCount);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743839)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743839)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void LockRecord([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743840)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743840)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void GetColumnDefs([InAttribute()] ref System.Array FieldInclusionMask, out int NumberColumns, out System.Array ColumnNames, out System.Array ColumnTypes, out System.Array ColumnLengths, out System.Array ColumnLabels, out System.Array FormatNames, out System.Array FormatWidths, out System.Array FormatDecimals, out System.Array FormatLengths, out System.Array InformatNames, out System.Array InformatWidths, out System.Array InformatDecimals, out System.Array SortedBy);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743841)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743841)]
         new void ProjectColumns([InAttribute()] int NumberColumns, [InAttribute()] ref System.Array ProjectedColumns, [InAttribute()] ref System.Array OverrideFormatNames, [InAttribute()] ref System.Array OverrideFormatWidths, [InAttribute()] ref System.Array OverrideFormatDecimals, [InAttribute()] ref System.Array OverrideInformatNames, [InAttribute()] ref System.Array OverrideInformatWidths, [InAttribute()] ref System.Array OverrideInformatDecimals, out int BindKey, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743842)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743842)]
         new void ReadRecords([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743843)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743843)]
         new void AddRecords([InAttribute()] int BindKey, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array CharacterValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743844)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743844)]
         new void UpdateRecords([InAttribute()] ref System.Array Bookmarks, [InAttribute()] int BindKey, [InAttribute()] ref System.Array ChangedNumericValues, [InAttribute()] ref System.Array NumericValues, [InAttribute()] ref System.Array MissingNumericValues, [InAttribute()] ref System.Array ChangedCharacterValues, [InAttribute()] ref System.Array CharacterValues, out int MethodStatus, out System.Array RecordStatus);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743845)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743845)]
         new void AlterColumnDef([InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string NewColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColLabel, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string FormatName, [InAttribute()] short FormatWidth, [InAttribute()] short FormatDecimal, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string InformatName, [InAttribute()] short InformatWidth, [InAttribute()] short InformatDecimal);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743846)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743846)]
         new void DeleteRecords([InAttribute()] ref System.Array Bookmarks, out int Status, out System.Array RecordStatus);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743847)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743847)]
         new void ChangeMode([InAttribute()] int Mode);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743851)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743851)]
         new void GetRecordCounts_2(out int LogicalRecordCount, out int PhysicalRecordCount);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispIdAttribute(((int)(1610743852)))]
-        [TypeLibFuncAttribute(((short)(64)))]
+        [DispIdAttribute(1610743852)]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         new void ReadRecords_2([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743853)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743853)]
         new void AlterColumnDef_2([InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string NewColName, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string ColLabel, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string FormatName, [InAttribute()] short FormatWidth, [InAttribute()] short FormatDecimal, [InAttribute()] [MarshalAs(UnmanagedType.BStr)] string InformatName, [InAttribute()] short InformatWidth, [InAttribute()] short InformatDecimal);
         
         /// <summary>
@@ -319,8 +319,8 @@ namespace GARRETRA {
         /// server member from ProjectColumns and not an overload.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743854)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743854)]
         void ProjectColumns_2([InAttribute()] int NumberColumns, [InAttribute()] ref System.Array ProjectedColumns, [InAttribute()] ref System.Array OverrideFormatNames, [InAttribute()] ref System.Array OverrideFormatWidths, [InAttribute()] ref System.Array OverrideFormatDecimals, [InAttribute()] ref System.Array OverrideInformatNames, [InAttribute()] ref System.Array OverrideInformatWidths, [InAttribute()] ref System.Array OverrideInformatDecimals, out int BindKey, out int Status);
         
         /// <summary>
@@ -328,8 +328,8 @@ namespace GARRETRA {
         /// reached only through its own slot and DispId.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [TypeLibFuncAttribute(((short)(64)))]
-        [DispIdAttribute(((int)(1610743857)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
+        [DispIdAttribute(1610743857)]
         void ReadRecords_3([InAttribute()] int Flags, [InAttribute()] int BindKey, [InAttribute()] ref System.Array PositionBookmark, [InAttribute()] int NumberRowsToRead, [InAttribute()] int RowsOffset, out System.Array CharacterValues, out System.Array NumericValues, out System.Array MissingNumericValues, out System.Array Bookmarks, out int Status);
     }
 }

@@ -9,8 +9,8 @@ namespace GARRETRA
 	/// runtime, so these declarations must match the registered type library in GUID, member order
 	/// and DispIds.
 	/// </summary>
-	[TypeLibType(((short)16))]
-	[ClassInterface(((short)0))]
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ClassInterface(ClassInterfaceType.None)]
 	[Guid("95F36C96-9F9D-11D4-B5B7-00C04F2BB326")]
 	[ComImport()]
 	public class SQLResultSet_1_1Class : IDataSet_1_1, SQLResultSet_1_1
@@ -19,7 +19,7 @@ namespace GARRETRA
 		// Methods
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743826)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void Close();
 		
 		/// <summary>
@@ -28,7 +28,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743838)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void GetRecordCounts(out int LogicalRecordCount, out int PhysicalRecordCount);
 		
 		/// <summary>
@@ -37,7 +37,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743839)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void LockRecord([In()] int Flags, [In()] int BindKey, [In()] ref Array PositionBookmark, out Array CharacterValues, out Array NumericValues, out Array MissingNumericValues);
 		
 		/// <summary>
@@ -46,7 +46,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743840)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void GetColumnDefs([In()] ref Array FieldInclusionMask, out int NumberColumns, out Array ColumnNames, out Array ColumnTypes, out Array ColumnLengths, out Array ColumnLabels, out Array FormatNames, out Array FormatWidths, out Array FormatDecimals, out Array FormatLengths, out Array InformatNames, out Array InformatWidths, out Array InformatDecimals, out Array SortedBy);
 		
 		/// <summary>
@@ -55,7 +55,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743841)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void ProjectColumns([In()] int NumberColumns, [In()] ref Array ProjectedColumns, [In()] ref Array OverrideFormatNames, [In()] ref Array OverrideFormatWidths, [In()] ref Array OverrideFormatDecimals, [In()] ref Array OverrideInformatNames, [In()] ref Array OverrideInformatWidths, [In()] ref Array OverrideInformatDecimals, out int BindKey, out int Status);
 		
 		/// <summary>
@@ -64,7 +64,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743842)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void ReadRecords([In()] int Flags, [In()] int BindKey, [In()] ref Array PositionBookmark, [In()] int NumberRowsToRead, [In()] int RowsOffset, out Array CharacterValues, out Array NumericValues, out Array MissingNumericValues, out Array Bookmarks, out int Status);
 		
 		/// <summary>
@@ -73,7 +73,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743843)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void AddRecords([In()] int BindKey, [In()] ref Array NumericValues, [In()] ref Array MissingNumericValues, [In()] ref Array CharacterValues, out Array Bookmarks, out int Status);
 		
 		/// <summary>
@@ -82,7 +82,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743844)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void UpdateRecords([In()] ref Array Bookmarks, [In()] int BindKey, [In()] ref Array ChangedNumericValues, [In()] ref Array NumericValues, [In()] ref Array MissingNumericValues, [In()] ref Array ChangedCharacterValues, [In()] ref Array CharacterValues, out int MethodStatus, out Array RecordStatus);
 		
 		/// <summary>
@@ -91,7 +91,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743845)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void AlterColumnDef([In(), MarshalAs(UnmanagedType.BStr)] string ColName, [In(), MarshalAs(UnmanagedType.BStr)] string NewColName, [In(), MarshalAs(UnmanagedType.BStr)] string ColLabel, [In(), MarshalAs(UnmanagedType.BStr)] string FormatName, [In()] short FormatWidth, [In()] short FormatDecimal, [In(), MarshalAs(UnmanagedType.BStr)] string InformatName, [In()] short InformatWidth, [In()] short InformatDecimal);
 		
 		/// <summary>
@@ -100,7 +100,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743846)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void DeleteRecords([In()] ref Array Bookmarks, out int Status, out Array RecordStatus);
 		
 		/// <summary>
@@ -108,7 +108,7 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743847)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void ChangeMode([In()] int Mode);
 		
 		/// <summary>
@@ -116,7 +116,7 @@ namespace GARRETRA
 		/// dispatched by id reach a separate entry.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[DispId(1610743851)]
 		public virtual extern void GetRecordCounts_2(out int LogicalRecordCount, out int PhysicalRecordCount);
 
@@ -125,14 +125,14 @@ namespace GARRETRA
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610743852)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void ReadRecords_2([In()] int Flags, [In()] int BindKey, [In()] ref Array PositionBookmark, [In()] int NumberRowsToRead, [In()] int RowsOffset, out Array CharacterValues, out Array NumericValues, out Array MissingNumericValues, out Array Bookmarks, out int Status);
 
 		/// <summary>
 		/// The signature is the same as AlterColumnDef, but dispatch by id goes to 1610743853.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[DispId(1610743853)]
 		public virtual extern void AlterColumnDef_2([In(), MarshalAs(UnmanagedType.BStr)] string ColName, [In(), MarshalAs(UnmanagedType.BStr)] string NewColName, [In(), MarshalAs(UnmanagedType.BStr)] string ColLabel, [In(), MarshalAs(UnmanagedType.BStr)] string FormatName, [In()] short FormatWidth, [In()] short FormatDecimal, [In(), MarshalAs(UnmanagedType.BStr)] string InformatName, [In()] short InformatWidth, [In()] short InformatDecimal);
 	}

@@ -9,7 +9,7 @@ namespace GARRETRA
 	/// </summary>
 	[Guid("79B74BA3-BC31-11D2-B955-00C04F8198C0")]
 	[ComImport()]
-	[ClassInterface(((short)0))]
+	[ClassInterface(ClassInterfaceType.None)]
 	public class StoredProcessServiceClass : IStoredProcessService, StoredProcessService
 	{
 		

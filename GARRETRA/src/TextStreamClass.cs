@@ -8,7 +8,7 @@ namespace GARRETRA
 	/// COM import of the server text stream; strings cross as BSTRs.
 	/// </summary>
 	[Guid("4A66119F-A58F-11D2-B95D-00C04F81BC00")]
-	[ClassInterface(((short)0))]
+	[ClassInterface(ClassInterfaceType.None)]
 	[ComImport()]
 	public class TextStreamClass : ITextStream, TextStream
 	{

@@ -7,9 +7,9 @@ namespace GARRETRA
 	/// <summary>
 	/// COM import of the workspace class; GetNewWorkspace returns an IWorkspace interface.
 	/// </summary>
-	[TypeLibType(((short)2))]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[Guid("440196D4-90F0-11D0-9F41-00A024BB830C")]
-	[ClassInterface(((short)0))]
+	[ClassInterface(ClassInterfaceType.None)]
 	[ComImport()]
 	public class WorkspaceClass : IWorkspace, Workspace
 	{
@@ -37,7 +37,7 @@ namespace GARRETRA
 		/// Buffers are exchanged as SAFEARRAYs, and Mode is returned as an out parameter.
 		/// </summary>
 		[DispId(1610743821)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void lc0001([In()] ref Array InBuffer, out Array OutBuffer, out bool Mode);
 

@@ -9,8 +9,8 @@ namespace GARRETRA
 	/// ISessionControl.
 	/// </summary>
 	[Guid("CF7BC7E6-C7E8-11D5-87E3-00C04F38F9F6")]
-	[TypeLibType(((short)2))]
-	[ClassInterface(((short)0))]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
+	[ClassInterface(ClassInterfaceType.None)]
 	[ComImport()]
 	public class Workspace_1_1Class : IWorkspace, Workspace_1_1, SASIOMCommon.ISessionControl
 	{
@@ -30,7 +30,7 @@ namespace GARRETRA
 		public virtual extern IWorkspace GetNewWorkspace();
 		
 		[DispId(1610743821)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void lc0001([In()] ref Array InBuffer, out Array OutBuffer, out bool Mode);
 
@@ -39,7 +39,7 @@ namespace GARRETRA
 		/// interface vtable only; ExtremeKillTimer is passed through as an int.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc(64)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public virtual extern void Kill([In()] int ExtremeKillTimer);
 
 		// Properties
