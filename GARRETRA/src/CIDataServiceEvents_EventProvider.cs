@@ -16,9 +16,9 @@ namespace GARRETRA
     private void Init()
     {
 			
-      System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
+      System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
       // Interface ID of the library event interface whose connection point is requested.
-      Guid tmpIID = new System.Guid(new byte[] {
+      Guid connectionPointId = new System.Guid(new byte[] {
                 96,
                 68,
                 21,
@@ -37,8 +37,8 @@ namespace GARRETRA
                 198});
       // Throws when the container lacks this connection point, which leaves the provider
       // unsubscribed and lets a later add try again.
-      m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-      m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+      m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out connectionPoint);
+      m_ConnectionPoint = connectionPoint;
       m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
     #endregion
@@ -48,14 +48,14 @@ namespace GARRETRA
     {
       // Assign and deassign handlers share this lock, the connection point and the sink list.
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIDataServiceEvents_SinkHelper eventSinkHelper = new CIDataServiceEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_LibraryAssignDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -64,18 +64,18 @@ namespace GARRETRA
     public void remove_LibraryAssign(CIDataServiceEvents_LibraryAssignEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIDataServiceEvents_SinkHelper eventSinkHelper = ((CIDataServiceEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIDataServiceEvents_SinkHelper eventSinkHelper = (CIDataServiceEvents_SinkHelper)m_aEventSinkHelpers[i];
             // Compares only the assign delegate; a sink made for deassign has it null and is
             // skipped.
-            if (((eventSinkHelper.m_LibraryAssignDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_LibraryAssignDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+            if (eventSinkHelper.m_LibraryAssignDelegate != null && eventSinkHelper.m_LibraryAssignDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 // Releasing here drops this provider's reference to the connection point; the next
                 // add obtains a new one through Init.
                 Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -92,14 +92,14 @@ namespace GARRETRA
     public void add_LibraryDeassign(CIDataServiceEvents_LibraryDeassignEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIDataServiceEvents_SinkHelper eventSinkHelper = new CIDataServiceEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_LibraryDeassignDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -108,18 +108,18 @@ namespace GARRETRA
     public void remove_LibraryDeassign(CIDataServiceEvents_LibraryDeassignEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIDataServiceEvents_SinkHelper eventSinkHelper = ((CIDataServiceEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIDataServiceEvents_SinkHelper eventSinkHelper = (CIDataServiceEvents_SinkHelper)m_aEventSinkHelpers[i];
             // Compares only the deassign delegate; a sink made for assign has it null and is
             // skipped.
-            if (((eventSinkHelper.m_LibraryDeassignDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_LibraryDeassignDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+            if (eventSinkHelper.m_LibraryDeassignDelegate != null && eventSinkHelper.m_LibraryDeassignDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -144,7 +144,7 @@ namespace GARRETRA
       : base()
     {
       // Throws InvalidCastException when the container lacks IConnectionPointContainer.
-      m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
+      m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
     }
   }
 }

@@ -71,7 +71,7 @@ namespace GARRETRA
 							// Only the first sink whose delegate equals value is removed, so a
 							// handler added twice needs two removals; a handler never added leaves
 							// everything unchanged.
-							if (eventSink.m_MemberCreateDelegate == null || !((Delegate)eventSink.m_MemberCreateDelegate).Equals(value))
+							if (eventSink.m_MemberCreateDelegate == null || !eventSink.m_MemberCreateDelegate.Equals(value))
 							{
 								continue;
 							}
@@ -133,7 +133,7 @@ namespace GARRETRA
 						for (int i = 0; i < num; i++)
 						{
 							CIDataServiceMemEvents_SinkHelper eventSink = (CIDataServiceMemEvents_SinkHelper)this.m_aEventSinkHelpers[i];
-							if (eventSink.m_MemberDeleteDelegate == null || !((Delegate)eventSink.m_MemberDeleteDelegate).Equals(value))
+							if (eventSink.m_MemberDeleteDelegate == null || !eventSink.m_MemberDeleteDelegate.Equals(value))
 							{
 								continue;
 							}
@@ -190,7 +190,7 @@ namespace GARRETRA
 						for (int i = 0; i < num; i++)
 						{
 							CIDataServiceMemEvents_SinkHelper eventSink = (CIDataServiceMemEvents_SinkHelper)this.m_aEventSinkHelpers[i];
-							if (eventSink.m_MemberReplaceDelegate == null || !((Delegate)eventSink.m_MemberReplaceDelegate).Equals(value))
+							if (eventSink.m_MemberReplaceDelegate == null || !eventSink.m_MemberReplaceDelegate.Equals(value))
 							{
 								continue;
 							}
@@ -247,7 +247,7 @@ namespace GARRETRA
 						for (int i = 0; i < num; i++)
 						{
 							CIDataServiceMemEvents_SinkHelper eventSink = (CIDataServiceMemEvents_SinkHelper)this.m_aEventSinkHelpers[i];
-							if (eventSink.m_MemberRenameDelegate == null || !((Delegate)eventSink.m_MemberRenameDelegate).Equals(value))
+							if (eventSink.m_MemberRenameDelegate == null || !eventSink.m_MemberRenameDelegate.Equals(value))
 							{
 								continue;
 							}

@@ -20,8 +20,8 @@ namespace GARRETRA
     private void Init()
     {
 			
-      System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
-      Guid tmpIID = new System.Guid(new byte[] {
+      System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
+      Guid connectionPointId = new System.Guid(new byte[] {
                 24,
                 90,
                 0,
@@ -39,8 +39,8 @@ namespace GARRETRA
                 119,
                 233});
       // A container without this connection point makes the call throw, and the next add retries.
-      m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-      m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+      m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out connectionPoint);
+      m_ConnectionPoint = connectionPoint;
       m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
     #endregion
@@ -51,15 +51,15 @@ namespace GARRETRA
       // Serializes subscription changes for all four member events, which share one connection
       // point and one sink list.
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         // One sink per handler; this sink answers only MemberCreate.
         CILibrefEvents_SinkHelper eventSinkHelper = new CILibrefEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_MemberCreateDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -68,18 +68,18 @@ namespace GARRETRA
     public void remove_MemberCreate(CILibrefEvents_MemberCreateEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CILibrefEvents_SinkHelper eventSinkHelper = ((CILibrefEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CILibrefEvents_SinkHelper eventSinkHelper = (CILibrefEvents_SinkHelper)m_aEventSinkHelpers[i];
             // Matches on the MemberCreate delegate only, so a sink created for another member
             // event is never removed here.
-            if (((eventSinkHelper.m_MemberCreateDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_MemberCreateDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+            if (eventSinkHelper.m_MemberCreateDelegate != null && eventSinkHelper.m_MemberCreateDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 // The count was 1 before removal, so no handler of any of the four member events
                 // remains on this connection point.
                 Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -96,14 +96,14 @@ namespace GARRETRA
     public void add_MemberDelete(CILibrefEvents_MemberDeleteEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CILibrefEvents_SinkHelper eventSinkHelper = new CILibrefEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_MemberDeleteDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -112,16 +112,16 @@ namespace GARRETRA
     public void remove_MemberDelete(CILibrefEvents_MemberDeleteEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CILibrefEvents_SinkHelper eventSinkHelper = ((CILibrefEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_MemberDeleteDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_MemberDeleteDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CILibrefEvents_SinkHelper eventSinkHelper = (CILibrefEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_MemberDeleteDelegate != null && eventSinkHelper.m_MemberDeleteDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -136,14 +136,14 @@ namespace GARRETRA
     public void add_MemberRename(CILibrefEvents_MemberRenameEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CILibrefEvents_SinkHelper eventSinkHelper = new CILibrefEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_MemberRenameDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -152,16 +152,16 @@ namespace GARRETRA
     public void remove_MemberRename(CILibrefEvents_MemberRenameEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CILibrefEvents_SinkHelper eventSinkHelper = ((CILibrefEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_MemberRenameDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_MemberRenameDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CILibrefEvents_SinkHelper eventSinkHelper = (CILibrefEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_MemberRenameDelegate != null && eventSinkHelper.m_MemberRenameDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -176,14 +176,14 @@ namespace GARRETRA
     public void add_MemberReplace(CILibrefEvents_MemberReplaceEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CILibrefEvents_SinkHelper eventSinkHelper = new CILibrefEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_MemberReplaceDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -192,16 +192,16 @@ namespace GARRETRA
     public void remove_MemberReplace(CILibrefEvents_MemberReplaceEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CILibrefEvents_SinkHelper eventSinkHelper = ((CILibrefEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_MemberReplaceDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_MemberReplaceDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CILibrefEvents_SinkHelper eventSinkHelper = (CILibrefEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_MemberReplaceDelegate != null && eventSinkHelper.m_MemberReplaceDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -227,7 +227,7 @@ namespace GARRETRA
     {
       // Throws InvalidCastException when the container lacks IConnectionPointContainer; the
       // connection point itself is found on the first add.
-      m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
+      m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
     }
   }
 }

@@ -16,10 +16,10 @@ namespace GARRETRA
     private void Init()
     {
 			
-      System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
+      System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
       // Interface ID of the outgoing event interface whose connection point this provider
       // requests.
-      Guid tmpIID = new System.Guid(new byte[] {
+      Guid connectionPointId = new System.Guid(new byte[] {
                 192,
                 147,
                 93,
@@ -38,8 +38,8 @@ namespace GARRETRA
                 87});
       // When the container does not expose this interface the call throws, m_ConnectionPoint stays
       // null and the next add tries the lookup again.
-      m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-      m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmpConnectionPoint));
+      m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out connectionPoint);
+      m_ConnectionPoint = connectionPoint;
       m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
     #endregion
@@ -52,7 +52,7 @@ namespace GARRETRA
       lock (this) {
         // The connection point is looked up only on the first subscription and again after the
         // last removal released it. Init also creates a fresh sink list.
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
@@ -60,11 +60,11 @@ namespace GARRETRA
         // connection per handler, and that connection's cookie identifies exactly this handler
         // when it is removed.
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
         // Unadvise accepts only the cookie returned by Advise, so it is kept on the sink that was
         // advised.
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_FileOpenDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -76,22 +76,22 @@ namespace GARRETRA
         // Null before any handler was added and after the last one was removed, and removing then
         // does nothing. A handler that matches no sink also leaves the list and the connection
         // point unchanged.
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
             // Delegate.Equals compares target and method, so a new delegate built over the same
             // method and instance still matches. Only the first matching sink is removed per call,
             // so a handler added twice needs two removals to stop both notifications.
-            if (((eventSinkHelper.m_FileOpenDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_FileOpenDelegate)).Equals(handler) == true)) == true))) {
+            if (eventSinkHelper.m_FileOpenDelegate != null && eventSinkHelper.m_FileOpenDelegate.Equals(handler)) {
               // Removed from the list before Unadvise is called; the loop breaks right after, so
               // indices shifted by RemoveAt are never read.
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
-                // tmpKey holds the count from before RemoveAt, so 1 means the list is now empty.
+              if (totalSinks == 1) {
+                // totalSinks holds the count from before RemoveAt, so 1 means the list is now empty.
                 // Nulling both fields below makes the next add call Init again and the next remove
                 // return at once.
                 Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -108,14 +108,14 @@ namespace GARRETRA
     public void add_FileClose(CIODSFileEvents_FileCloseEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_FileCloseDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -124,16 +124,16 @@ namespace GARRETRA
     public void remove_FileClose(CIODSFileEvents_FileCloseEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_FileCloseDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_FileCloseDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_FileCloseDelegate != null && eventSinkHelper.m_FileCloseDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -148,14 +148,14 @@ namespace GARRETRA
     public void add_DirectoryBegin(CIODSFileEvents_DirectoryBeginEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_DirectoryBeginDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -164,16 +164,16 @@ namespace GARRETRA
     public void remove_DirectoryBegin(CIODSFileEvents_DirectoryBeginEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_DirectoryBeginDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_DirectoryBeginDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_DirectoryBeginDelegate != null && eventSinkHelper.m_DirectoryBeginDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -188,14 +188,14 @@ namespace GARRETRA
     public void add_DirectoryEnd(CIODSFileEvents_DirectoryEndEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_DirectoryEndDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -204,16 +204,16 @@ namespace GARRETRA
     public void remove_DirectoryEnd(CIODSFileEvents_DirectoryEndEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_DirectoryEndDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_DirectoryEndDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_DirectoryEndDelegate != null && eventSinkHelper.m_DirectoryEndDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -228,14 +228,14 @@ namespace GARRETRA
     public void add_OutputElement(CIODSFileEvents_OutputElementEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_OutputElementDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -244,16 +244,16 @@ namespace GARRETRA
     public void remove_OutputElement(CIODSFileEvents_OutputElementEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_OutputElementDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_OutputElementDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_OutputElementDelegate != null && eventSinkHelper.m_OutputElementDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -268,14 +268,14 @@ namespace GARRETRA
     public void add_AnchorElement(CIODSFileEvents_AnchorElementEventHandler handler)
     {
       lock (this) {
-        if ((m_ConnectionPoint == null)) {
+        if (m_ConnectionPoint == null) {
           Init();
         }
 
         CIODSFileEvents_SinkHelper eventSinkHelper = new CIODSFileEvents_SinkHelper();
-        int tmpCookie = 0;
-        m_ConnectionPoint.Advise(eventSinkHelper, out tmpCookie);
-        eventSinkHelper.m_dwCookie = tmpCookie;
+        int cookie = 0;
+        m_ConnectionPoint.Advise(eventSinkHelper, out cookie);
+        eventSinkHelper.m_dwCookie = cookie;
         eventSinkHelper.m_AnchorElementDelegate = handler;
         m_aEventSinkHelpers.Add(eventSinkHelper);
       }
@@ -284,16 +284,16 @@ namespace GARRETRA
     public void remove_AnchorElement(CIODSFileEvents_AnchorElementEventHandler handler)
     {
       lock (this) {
-        if ((m_aEventSinkHelpers != null)) {
-          int tmpKey = m_aEventSinkHelpers.Count;
-          for (int tmpIndex = 0; (tmpIndex < tmpKey); tmpIndex++) {
-            CIODSFileEvents_SinkHelper eventSinkHelper = ((CIODSFileEvents_SinkHelper)(m_aEventSinkHelpers[tmpIndex]));
-            if (((eventSinkHelper.m_AnchorElementDelegate != null) && (((((System.Delegate)(eventSinkHelper.m_AnchorElementDelegate)).Equals(handler) == true)) == true))) {
-              m_aEventSinkHelpers.RemoveAt(tmpIndex);
+        if (m_aEventSinkHelpers != null) {
+          int totalSinks = m_aEventSinkHelpers.Count;
+          for (int i = 0; i < totalSinks; i++) {
+            CIODSFileEvents_SinkHelper eventSinkHelper = (CIODSFileEvents_SinkHelper)m_aEventSinkHelpers[i];
+            if (eventSinkHelper.m_AnchorElementDelegate != null && eventSinkHelper.m_AnchorElementDelegate.Equals(handler)) {
+              m_aEventSinkHelpers.RemoveAt(i);
               m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
 
               // And if it just happened to be the last eventhandler we might as well release the connectionpoint
-              if ((tmpKey == 1)) {
+              if (totalSinks == 1) {
                 Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
@@ -321,7 +321,7 @@ namespace GARRETRA
       // The cast throws InvalidCastException when the container does not implement
       // IConnectionPointContainer. No connection point is looked up until the first handler is
       // added.
-      m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
+      m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
     }
   }
 }
