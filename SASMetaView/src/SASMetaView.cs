@@ -62,10 +62,10 @@ namespace SASMetaView
 				// Unhooks the old selection before hooking the new one, so repeated Activate calls
 				// do not deliver each change twice.
 				if (_GxSelectionEvents != null)
-					_GxSelectionEvents.OnSelectionChanged -= GxSelectionevents_OnSelectionChanged;
+					_GxSelectionEvents.OnSelectionChanged -= GxSelectionEvents_OnSelectionChanged;
 				_GxSelectionEvents = value;
 				if (_GxSelectionEvents != null)
-					_GxSelectionEvents.OnSelectionChanged += GxSelectionevents_OnSelectionChanged;
+					_GxSelectionEvents.OnSelectionChanged += GxSelectionEvents_OnSelectionChanged;
 			}
 		}
 		private GxCatalogEvents pCatEvents
@@ -88,9 +88,9 @@ namespace SASMetaView
 			}
 
 		}
-		private void GxSelectionevents_OnSelectionChanged(IGxSelection Selection, ref object initiator)
+		private void GxSelectionEvents_OnSelectionChanged(IGxSelection Selection, ref object initiator)
 		{
-			string IDLinkX = null;
+			string NoticePage = null;
 			try
 			{
 				// Category must equal "SAS Table" exactly, case included.
@@ -98,8 +98,8 @@ namespace SASMetaView
 					Refresh(Selection);
 				else
 				{
-					modSASMetaView.ScriptNotSASTable(ref IDLinkX);
-					m_pHTMLForm.WebBrowser.Navigate(IDLinkX);
+					modSASMetaView.ScriptNotSASTable(ref NoticePage);
+					m_pHTMLForm.WebBrowser.Navigate(NoticePage);
 				}
 			}
 			catch (Exception exc)
@@ -127,7 +127,7 @@ namespace SASMetaView
 					// so "C:\A\Normal.mxt" gives 5 - 1 = 4 and Left returns "C:\A". A path with no
 					// backslash gives -1, which Left rejects, and the error is shown in the
 					// message box.
-					short x = checked((short) (checked(Strings.InStrRev(strODCPath, @"\", -1, CompareMethod.Binary) - 1)));
+					int x = Strings.InStrRev(strODCPath, @"\", -1, CompareMethod.Binary) - 1;
 					strODCPath = Strings.Left(strODCPath, x);
 				}
 
@@ -267,9 +267,7 @@ namespace SASMetaView
 		{
 			get
 			{
-				UID clsid = default(UID);
-
-				return clsid;
+				return null;
 			}
 		}
 

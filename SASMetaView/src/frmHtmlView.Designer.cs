@@ -46,22 +46,11 @@ namespace SASMetaView {
 
         }
 
-		internal virtual System.Windows.Forms.WebBrowser WebBrowser {
-			[DebuggerNonUserCode()]
-			get { return _WebBrowser; }
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			[DebuggerNonUserCode()]
-			set { _WebBrowser = value; }
-		}
-
 		[DebuggerNonUserCode()]
 		public frmHtmlView() {
-			__ENCList.Add(new WeakReference(this));
 			InitializeComponent();
 		}
 		private System.ComponentModel.IContainer components;
-		private static System.Collections.ArrayList __ENCList = new System.Collections.ArrayList();
-		[System.Runtime.CompilerServices.AccessedThroughProperty("WebBrowser")]
-		private System.Windows.Forms.WebBrowser _WebBrowser;
+		internal System.Windows.Forms.WebBrowser WebBrowser;
 	}
 }

@@ -39,13 +39,13 @@ namespace SASMetaView
             
             public short reserved2;
             
-            [VBFixedArray(128)]
+            [VBFixedArray(OFS_MAXPATHNAME)]
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = OFS_MAXPATHNAME)]
             public byte[] szPathName;
             
             public void Initialize()
             {
-                szPathName = new byte[129];
+                szPathName = new byte[OFS_MAXPATHNAME + 1];
             }
         }
         
@@ -55,11 +55,10 @@ namespace SASMetaView
         /// </summary>
         public static short FileExists(ref string FileName)
         {
-            short functionReturnValue = default(short);
             OFSTRUCT strOpenFile = new OFSTRUCT();
 
             //Open the file (0x4000 parameter tells it to determine existance)
-            functionReturnValue = unchecked((short)OpenFile(ref FileName, ref strOpenFile, 0x4000));
+            OpenFile(ref FileName, ref strOpenFile, 0x4000);
 
             //If the file does not exist, return -100
             if (strOpenFile.nErrCode == 2)
@@ -72,14 +71,14 @@ namespace SASMetaView
         public static string GetTempName(ref string Path, ref string Prefix, ref string Suffix)
         {
             // The API writes the name into a MAX_PATH buffer; the unused rest stays NUL and is cut.
-            string temp1= new string('\0', 260), TempName= default(string);
+            string temp1 = new string('\0', 260);
 
-            int functionReturnValue = GetTempFileName(ref Path, ref Prefix, 0, ref temp1);
+            GetTempFileName(ref Path, ref Prefix, 0, ref temp1);
             temp1 = temp1.TrimEnd('\0');
 
             // Keeps everything up to and including the last dot and appends Suffix, so
             // "C:\Tmp\abc1.tmp" with Suffix "htm" becomes "C:\Tmp\abc1.htm".
-            TempName = Strings.Left(temp1, Strings.InStrRev(temp1, ".", -1, CompareMethod.Binary)) + Suffix;
+            string TempName = Strings.Left(temp1, Strings.InStrRev(temp1, ".", -1, CompareMethod.Binary)) + Suffix;
 
             // GetTempFileName with wUnique 0 creates the file on disk, so it is removed here; only
             // the name is returned, and the suffixed file is not created.
@@ -96,8 +95,6 @@ namespace SASMetaView
         public static object ScriptNotSASTable(ref string TempFile)
         {
 
-            object functionReturnValue = default(object);
-
             //Declare variables
             short x = 0;
             string TextMessage = "<p align='center'><b><font size='4'>The selection is not a SAS data set.</font></b></p>";
@@ -110,7 +107,7 @@ namespace SASMetaView
             FileSystemObject fso = new FileSystemObject();
             // true overwrites the page left by an earlier call; false writes it as ASCII rather
             // than Unicode.
-            TextStream txtFile = (TextStream) fso.CreateTextFile(TempFile,true,false);
+            TextStream txtFile = fso.CreateTextFile(TempFile,true,false);
 
             //Write HTML header information
             txtFile.WriteLine("<html>");
@@ -133,8 +130,7 @@ namespace SASMetaView
             txtFile.Close();
 
 
-            //return
-            return functionReturnValue;
+            return null;
         }
         /// <summary>
         /// Writes the metadata page of a SAS table to SBFESASMetadata.htm in the TEMP folder and
@@ -166,7 +162,7 @@ namespace SASMetaView
 
             //Create File and open it
             FileSystemObject fso = new FileSystemObject();
-            TextStream txtFile = (TextStream) fso.CreateTextFile(TempFile, true, false);
+            TextStream txtFile = fso.CreateTextFile(TempFile, true, false);
 
             txtFile.WriteLine("<html>");
             txtFile.WriteLine("<body>");
@@ -198,27 +194,27 @@ namespace SASMetaView
             //raise error
             Information.Err().Clear();
             // Raise throws, so no code after a call to SetError runs.
-            Information.Err().Raise(Constants.vbObjectError + 7, (object) Source, (object) Description, (object) null, (object) null);
+            Information.Err().Raise(Constants.vbObjectError + 7, Source, Description);
         }
 
         private static string ReadODC(ref string ODCFile)
         {
             //Declare variables
-            object cntrname, contrval;
+            object names, values;
 			try {
-					IPropertySet instr;
-					IWorkspaceFactory ob = new OLEDBWorkspaceFactoryClass();
+					IPropertySet pPropertySet;
+					IWorkspaceFactory pFactory = new OLEDBWorkspaceFactoryClass();
 					
-					instr = ob.ReadConnectionPropertiesFromFile(ODCFile);
+					pPropertySet = pFactory.ReadConnectionPropertiesFromFile(ODCFile);
 					
-					instr.GetAllProperties(out cntrname, out contrval);
+					pPropertySet.GetAllProperties(out names, out values);
 					
 			} catch (Exception e) {
 				// Any failure reading the connection file yields an empty string.
 				return "";
 			}
 			// Only the first property value in the file is returned.
-			return Conversions.ToString(((Array) contrval).GetValue(0));
+			return Conversions.ToString(((Array) values).GetValue(0));
         }
         public static string GetEnvironmentVar(ref object strSearch)
         {
@@ -236,11 +232,11 @@ namespace SASMetaView
             {
                 // Compares the name before the '=' of each NAME=value entry, case-sensitively,
                 // with the upper-cased search text.
-                if (Convert.ToBoolean(Strings.UCase(Convert.ToString(Operators.CompareObjectEqual(Strings.Left(TempVar, Strings.InStr(1, TempVar, "=", CompareMethod.Binary) - 1), strSearch, false)))))
+                if (Conversions.ToBoolean(Operators.CompareObjectEqual(Strings.Left(TempVar, Strings.InStr(1, TempVar, "=", CompareMethod.Binary) - 1), strSearch, false)))
                     boolVarFound = true;
                 else
                 {
-                    counter = Convert.ToInt16(counter + 1);
+                    counter++;
                     TempVar = Interaction.Environ(counter);
                 }
             }
