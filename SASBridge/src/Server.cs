@@ -376,11 +376,11 @@ namespace SASBridge
             string LPath = "";
             Array Engine, Option, Nofound, Pathname, AccessCode, FRef;
             // Selects all five kinds of level information for LevelInfo.
-            Array Initial15 = new Boolean[] { true, true, true, true, true };
+            Array InfoMask = new Boolean[] { true, true, true, true, true };
             try
             {
                 LibRef = ((GARRETRA.IDataService)Workspace.DataService).UseLibref(Library);
-                LibRef.LevelInfo(ref Initial15, out Engine, out Option, out Nofound, out Pathname, out AccessCode, out FRef);
+                LibRef.LevelInfo(ref InfoMask, out Engine, out Option, out Nofound, out Pathname, out AccessCode, out FRef);
             }
             catch 
             {
@@ -478,23 +478,23 @@ namespace SASBridge
             // A ten-element argument array is passed with only the first slot set.
             string[] Args =  new string[10];
             Args[0] = " ";
-            GARRETRA.ResultPackage ResultsPakage = null;
-            return ExecuteStoredProcess(SASws, File, Args, ref ResultsPakage);
+            GARRETRA.ResultPackage ResultsPackage = null;
+            return ExecuteStoredProcess(SASws, File, Args, ref ResultsPackage);
         }
 
         public bool ExecuteStoredProcess(GARRETRA.Workspace SASws, string File, string[] Args)
         {
-            GARRETRA.ResultPackage ResultsPakage = null;
-            return ExecuteStoredProcess(SASws, File, Args, ref ResultsPakage);
+            GARRETRA.ResultPackage ResultsPackage = null;
+            return ExecuteStoredProcess(SASws, File, Args, ref ResultsPackage);
         }
 
         private void WriteLog()
         {
-            int i, lastsasind, asize;
+            int i, nlines, asize;
             Scripting.TextStream OutStream;
 
             FileSystemObject fso = new Scripting.FileSystemObjectClass();
-            Array lassino, linetype, lastlines;
+            Array carriagecontrols, linetype, lastlines;
 
             try
             {
@@ -512,12 +512,12 @@ namespace SASBridge
                  do {
                         // Reads up to 1000 log lines at a time. A full batch means more lines may
                         // remain, so the loop repeats.
-                        SASws.LanguageService.FlushLogLines(1000, out lassino, 
+                        SASws.LanguageService.FlushLogLines(1000, out carriagecontrols, 
                         out linetype, out lastlines);
-                        lastsasind=lastlines.Length;
+                        nlines=lastlines.Length;
                        asize = lastlines.GetUpperBound(0);
                        for(i = 0; i <= asize; i++) OutStream.WriteLine((string) lastlines.GetValue(i));
-                  }  while (lastsasind == 1000); // Filled buffer, read get next 1000 lines
+                  }  while (nlines == 1000); // Filled buffer, read get next 1000 lines
             }
 	        catch(Exception e) {errormsg = e.Message;} // failed in the logwrite
             finally {OutStream.Close();}
