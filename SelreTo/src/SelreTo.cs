@@ -86,23 +86,23 @@ namespace SelreTo
         {
             get
             {
-                SelreToExtension exgcor = null;
+                SelreToExtension pExtension = null;
 
                 try
                 {
                     // The name must match SelreToExtension.Name exactly. If the lookup fails, the
                     // error is shown and the command reports disabled.
-                    exgcor = (SelreToExtension)pApp.FindExtensionByName("GARRETRA Data Exporter Extension for ArcGIS 9.2");
+                    pExtension = (SelreToExtension)pApp.FindExtensionByName("GARRETRA Data Exporter Extension for ArcGIS 9.2");
                 }
                 catch (Exception error)
                 {
                     MessageBox.Show(error.Message);
                 }
-                if (exgcor == null)
+                if (pExtension == null)
                     return false;
                 else
                 {
-                    if (exgcor.ExtensionState == esriExtensionState.esriESEnabled)
+                    if (pExtension.ExtensionState == esriExtensionState.esriESEnabled)
                         return true;
                     else
                         return false;
@@ -137,11 +137,10 @@ namespace SelreTo
 
         public void OnClick()
         {
-            string IApp;
-            IApp = pApp.Name;
+            string appname = pApp.Name;
             // The host name is compared case-insensitively. Hosts other than ArcMap and ArcGlobe
             // do nothing on click.
-            if (IApp.ToUpper().Equals("ARCMAP"))
+            if (appname.ToUpper().Equals("ARCMAP"))
             {
                 IMxDocument pDoc = (IMxDocument)pApp.Document;
                 // A null selection is not an IRasterLayer, so it goes to the attribute dialog.
@@ -162,7 +161,7 @@ namespace SelreTo
                 }
  
             }
-            else if (IApp.ToUpper().Equals("ARCGLOBE"))
+            else if (appname.ToUpper().Equals("ARCGLOBE"))
             {
                 // ArcGlobe exposes its document through IGMxDocument rather than IMxDocument.
                 IGMxDocument pDoc = (IGMxDocument)pApp.Document;

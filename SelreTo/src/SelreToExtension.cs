@@ -200,8 +200,7 @@ namespace SelreTo
             UID uid = new UIDClass();
             UID puid = new UIDClass();
             // The same position is passed to every bar.
-            object Before = 0;
-            Before = 2;
+            object Before = 2;
 
             try
             {
