@@ -635,7 +635,6 @@ namespace ExportForms
             SASws = SASServer.Workspace;
             SASPath = SASServer.FileDelim();
 
-            System.Exception myexcept;
             try
             {
                 // Path keeps the trailing delimiter. For example "C:\d\out.sas7bdat" with "\"
@@ -651,8 +650,7 @@ namespace ExportForms
             }
             catch(System.Exception ex)
             {
-                myexcept = ex;
-                ErrorMsg = myexcept.Message;
+                ErrorMsg = ex.Message;
                 SetError(ErrorMsg, OutputFile);
                 return;
             }
@@ -808,7 +806,6 @@ namespace ExportForms
                         }
                         catch (System.Exception ex)
                         {
-                          myexcept = ex;
                           SetError(ex.Message, OutputFile);
                           return;
                         }
@@ -890,7 +887,6 @@ namespace ExportForms
                         }
                         catch (System.Exception ex)
                         {
-                          myexcept = ex;
                           SetError(ex.Message, OutputFile);
                           return;
                         }
