@@ -17,12 +17,12 @@ namespace GARRETRA
 		private IConnectionPoint m_ConnectionPoint;
 		private void Init()
 		{
-			IConnectionPoint pCP = null;
+			IConnectionPoint connectionPoint = null;
 			// Identifies the outgoing event interface whose connection point this provider advises
 			// on.
 			Guid connectionPointId = new Guid(new byte[]{100,68,21,166,131,147,210,17,185,77,0,192,79,129,152,198 });
-			m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out pCP);
-			this.m_ConnectionPoint = (IConnectionPoint) pCP;
+			m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out connectionPoint);
+			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 		public event CIDataServiceMemEvents_MemberCreateEventHandler MemberCreate
@@ -41,14 +41,14 @@ namespace GARRETRA
 						this.Init();
 					}
 					CIDataServiceMemEvents_SinkHelper eventSink = new CIDataServiceMemEvents_SinkHelper();
-					int idx = 0;
+					int cookie = 0;
 					// Advise runs before the sink is stored, so if it throws, the list stays
 					// unchanged. An event raised before the delegate is set reaches a sink whose
 					// delegate is still null and is ignored.
-					this.m_ConnectionPoint.Advise(eventSink, out idx);
+					this.m_ConnectionPoint.Advise(eventSink, out cookie);
 					// The cookie from Advise is the only handle Unadvise accepts, so it must be
 					// kept with the sink.
-					eventSink.m_dwCookie = idx;
+					eventSink.m_dwCookie = cookie;
 					eventSink.m_MemberCreateDelegate = value;
 					this.m_aEventSinkHelpers.Add(eventSink);
 				}
@@ -111,9 +111,9 @@ namespace GARRETRA
 						this.Init();
 					}
 					CIDataServiceMemEvents_SinkHelper eventSink = new CIDataServiceMemEvents_SinkHelper();
-					int idx = 0;
-					this.m_ConnectionPoint.Advise(eventSink, out idx);
-					eventSink.m_dwCookie = idx;
+					int cookie = 0;
+					this.m_ConnectionPoint.Advise(eventSink, out cookie);
+					eventSink.m_dwCookie = cookie;
 					eventSink.m_MemberDeleteDelegate = value;
 					this.m_aEventSinkHelpers.Add(eventSink);
 				}
@@ -168,9 +168,9 @@ namespace GARRETRA
 						this.Init();
 					}
 					CIDataServiceMemEvents_SinkHelper eventSink = new CIDataServiceMemEvents_SinkHelper();
-					int idx = 0;
-					this.m_ConnectionPoint.Advise(eventSink, out idx);
-					eventSink.m_dwCookie = idx;
+					int cookie = 0;
+					this.m_ConnectionPoint.Advise(eventSink, out cookie);
+					eventSink.m_dwCookie = cookie;
 					eventSink.m_MemberReplaceDelegate = value;
 					this.m_aEventSinkHelpers.Add(eventSink);
 				}
@@ -225,9 +225,9 @@ namespace GARRETRA
 						this.Init();
 					}
 					CIDataServiceMemEvents_SinkHelper eventSink = new CIDataServiceMemEvents_SinkHelper();
-					int idx = 0;
-					this.m_ConnectionPoint.Advise(eventSink, out idx);
-					eventSink.m_dwCookie = idx;
+					int cookie = 0;
+					this.m_ConnectionPoint.Advise(eventSink, out cookie);
+					eventSink.m_dwCookie = cookie;
 					eventSink.m_MemberRenameDelegate = value;
 					this.m_aEventSinkHelpers.Add(eventSink);
 				}

@@ -29,10 +29,10 @@ namespace GARRETRA {
 		/// this.
 		/// </summary>
 		private void Init() {
-			IConnectionPoint pcp = null;
+			IConnectionPoint connectionPoint = null;
 			// This must match the event interface id the container publishes, or
 			// FindConnectionPoint reports failure.
-			Guid g = new Guid(new byte[] {
+			Guid connectionPointId = new Guid(new byte[] {
 				0xDA,
 				0x1E,
 				0x8B,
@@ -51,8 +51,8 @@ namespace GARRETRA {
 				0xA3});
 			// A failing result surfaces as an exception. Both fields then stay null, so a later
 			// add retries the lookup.
-			m_ConnectionPointContainer.FindConnectionPoint(ref g, out pcp);
-			m_ConnectionPoint = (IConnectionPoint) pcp;
+			m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointId, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
